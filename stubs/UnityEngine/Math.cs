@@ -201,7 +201,8 @@ namespace UnityEngine
 		private static float Degrees360(float radians)
 		{
 			float degrees = (float)(radians * 180.0 / Math.PI) % 360f;
-			return degrees < 0f ? degrees + 360f : degrees;
+			degrees = degrees < 0f ? degrees + 360f : degrees;
+			return degrees >= 360f ? 0f : degrees;
 		}
 
 		internal static Quaternion Inverse(Quaternion q)
