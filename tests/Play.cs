@@ -21,10 +21,10 @@ static class Play
 		return Host.Do("wait 0");
 	}
 
-	public static string Game(string modeButton)
+	public static string Game(params string[] mode)
 	{
 		Start();
-		return Do("key Space", "wait 3", modeButton, "wait 2");
+		return Do("key Space", "wait 3") + Do(mode) + Do("wait 2");
 	}
 
 	public static Vector3 Position(string name)
