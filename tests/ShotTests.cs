@@ -18,7 +18,10 @@ public class ShotTests
 
 	private static string PotCueBall()
 	{
-		return Play.Do(GameTests.Ok, "wait 1") + Play.Aim(45f) + Play.Do(GameTests.Strike, "wait 8");
+		string output = Play.Screen().Contains("\"Place the Cue Ball\"") ? Play.Do(GameTests.Ok, "wait 1") : string.Empty;
+		Vector3 cueBall = Play.Position("gola");
+		output += Play.Aim((float)(Math.Atan2(12f - cueBall.x, -cueBall.z) * 180 / Math.PI));
+		return output + Play.Do(GameTests.Strike, "wait 1.5") + Play.Do("wait 6.5");
 	}
 
 	private static Vector3 Direction(Vector3 velocity)
@@ -145,5 +148,67 @@ public class ShotTests
 		hud = Play.Screen();
 		Assert.Contains("label 200,44,300,40 \"1\"\n", hud);
 		Assert.Contains("label 20,14,300,40 \"Player A\"\n", hud);
+	}
+
+	[Fact]
+	public void PottingTheCueBallIsAFoulInEachModeAndGivesBallInHandAnywhere()
+	{
+		Play.Game(GameTests.MatrixMode);
+		Assert.Contains("\"FOUL\\n1 Life Lost\"", PotCueBall());
+		Assert.Contains("label 850,44,200,40 \"2\"", Play.Screen());
+		Assert.Contains("\"Place the Cue Ball\"", Play.Screen());
+		Assert.Equal(new Vector3(0f, 13.93f, -12f).ToString(), Play.Position("gola").ToString());
+		Play.Do("press 540 320", "move 140 320", "release");
+		Assert.Equal(8f, Play.Position("gola").z, 3);
+		Play.Do("press 540 320", "move 540 340", "release");
+		PotCueBall();
+		string over = PotCueBall();
+		Assert.Contains("score 0 to 3dpg_matrix_mode: no player is signed in\n", over);
+		Assert.Contains("\"Play Again\"", over);
+		Play.Game(GameTests.TimeTrial);
+		Assert.Contains("\"FOUL\\nCue Ball Pocketed\"", PotCueBall());
+		int left = (int)(230f - Time.timeSinceLevelLoad);
+		Assert.Contains(FormattableString.Invariant($"\"0{left / 60}:{left % 60:00}\""), Play.Screen());
+		Play.Game(TwoPlayer, "wait 0.1", "click 900 575");
+		Assert.Contains("\"FOUL\\nPlayer A Lost 1 Life\"", PotCueBall());
+		string hud = Play.Screen();
+		Assert.Contains("label 320,44,300,40 \"2\" alpha 0.4\n", hud);
+		Assert.Contains("label 760,14,300,40 \"Player B\"\n", hud);
+	}
+
+	[Fact]
+	public void AMissPassesTheTurnAndAFinishedRackShowsTheDrawCountsItGivesLivesAndReRacks()
+	{
+		Play.Game(TwoPlayer, "wait 0.1", "click 900 575");
+		Play.Do(GameTests.Ok, "wait 1", GameTests.Strike, "wait 12");
+		Assert.Contains("label 20,14,300,40 \"Player A\" alpha 0.4\n", Play.Screen());
+		for (int foul = 0; foul < 4; foul++)
+		{
+			PotCueBall();
+		}
+		Assert.Contains("\"The match is Draw\"", PotCueBall());
+		string hud = Play.Screen();
+		Assert.Contains("\"0 [1] 0\"", hud);
+		Assert.Contains("label 320,44,300,40 \"2\"", hud);
+		Assert.Contains("label 460,44,300,40 \"1\"", hud);
+		Assert.Equal(new Vector3(0f, 13.93f, 12f).ToString(), Play.Position("1").ToString());
+		Assert.DoesNotContain("\"The match is Draw\"", Play.Do("wait 10"));
+	}
+
+	[Fact]
+	public void ShotsPlayTheirSoundsAndNoneWithSoundFxOff()
+	{
+		Play.Game(GameTests.TimeTrial);
+		string sounds = PotFirstBall();
+		Assert.Contains("sound cueball-hit 1\n", sounds);
+		Assert.Contains("sound ball-hit-", sounds);
+		Assert.Contains("sound ball-pocket 1\n", sounds);
+		Play.Game(GameTests.TimeTrial);
+		Play.Do(GameTests.Ok, "wait 1");
+		Play.Aim(120f);
+		Assert.Contains("sound rail-hit", Play.Do(GameTests.Strike, "wait 0.4"));
+		Play.Start();
+		Assert.Contains("sound music 1", Play.Do("key Space", "wait 3", "click 860 455", "wait 1", "click 790 170", "click 118 575", "wait 1", GameTests.TimeTrial, "wait 2"));
+		Assert.DoesNotContain("sound ", PotFirstBall() + PotCueBall());
 	}
 }
