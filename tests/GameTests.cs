@@ -27,7 +27,7 @@ public class GameTests
 		}
 		Play.Start();
 		Play.Do("key Space", "wait 3", "click 860 335", "wait 0.1", "click 900 575", "wait 2");
-		foreach (string hud in new[] { "\"Player A\"", "\"Player B\" alpha 0.4", "label 200,44,300,40 \"0\"", "label 320,44,300,40 \"3\"", "\"0 [0] 0\"", "\"cueBall-twoPlayer\"" })
+		foreach (string hud in new[] { "\"" + mainMenu.player1String + "\"\n", "\"" + mainMenu.player2String + "\" alpha 0.4", "label 200,44,300,40 \"0\"", "label 320,44,300,40 \"3\"", "\"0 [0] 0\"", "\"cueBall-twoPlayer\"" })
 		{
 			Assert.Contains(hud, Play.Screen());
 		}
@@ -70,6 +70,15 @@ public class GameTests
 		Assert.NotEqual(camera.x, Play.Position("Camera").x);
 		Play.Do("press 400 320", "move 395 320", "release");
 		Assert.Equal(7.8f, Play.Yaw(), 3);
+		Player.Touch(TouchPhase.Began, new Vector2(300f, 320f));
+		Player.Frame();
+		Player.Touch(TouchPhase.Moved, new Vector2(320f, 320f));
+		Player.Frame();
+		Player.Touch(TouchPhase.Ended, new Vector2(320f, 320f));
+		Player.Frame();
+		float released = Play.Yaw();
+		Play.Do("wait 2");
+		Assert.InRange(Play.Yaw() - released, 30f, 40f);
 		Play.Do("click 50 490");
 		Assert.True(Camera.main.orthographic);
 		Play.Do("click 50 490");

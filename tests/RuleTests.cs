@@ -74,7 +74,7 @@ public class RuleTests
 		Assert.Contains("label 200,44,300,40 \"54\"", Play.Do("wait 0.1"));
 		Pot(7);
 		string hud = Play.Do("wait 0.1");
-		Assert.Contains("\"Player A is the Winner\"", hud);
+		Assert.Contains("\"" + mainMenu.player1String + " is the Winner\"", hud);
 		Assert.Contains("\"1 [0] 0\"", hud);
 		Assert.Contains("label 200,44,300,40 \"0\"", hud);
 		Assert.Contains("label 320,44,300,40 \"5\"", hud);

@@ -40,7 +40,7 @@ public class ShotTests
 		Play.Aim(Play.YawToPot("1", 12f, 24.8f));
 		Vector3 target = GameObject.Find("aimDirectionTarget").transform.forward;
 		Assert.InRange(Vector3.Angle(new Vector3(12f, 0f, 12.8f), target), 0f, 1.5f);
-		Assert.Equal(0f, Vector3.Dot(target, GameObject.Find("aimDirectionStriker").transform.forward), 3);
+		Assert.Equal(90f, Vector3.Angle(target, GameObject.Find("aimDirectionStriker").transform.forward), 1);
 		Assert.True(GameObject.Find("aimDirectionTarget/aimDirectionLine").renderer.enabled);
 		Play.Start();
 		Play.Do("key Space", "wait 3", "click 860 455", "wait 1", "click 790 440", "click 118 575", "wait 1", GameTests.TimeTrial, "wait 2", GameTests.Ok, "wait 0.1");
@@ -147,7 +147,7 @@ public class ShotTests
 		Play.Do("wait 12");
 		hud = Play.Screen();
 		Assert.Contains("label 200,44,300,40 \"1\"\n", hud);
-		Assert.Contains("label 20,14,300,40 \"Player A\"\n", hud);
+		Assert.Contains("label 20,14,300,40 \"" + mainMenu.player1String + "\"\n", hud);
 	}
 
 	[Fact]
@@ -170,10 +170,10 @@ public class ShotTests
 		int left = (int)(230f - Time.timeSinceLevelLoad);
 		Assert.Contains(FormattableString.Invariant($"\"0{left / 60}:{left % 60:00}\""), Play.Screen());
 		Play.Game(TwoPlayer, "wait 0.1", "click 900 575");
-		Assert.Contains("\"FOUL\\nPlayer A Lost 1 Life\"", PotCueBall());
+		Assert.Contains("\"FOUL\\n" + mainMenu.player1String + " Lost 1 Life\"", PotCueBall());
 		string hud = Play.Screen();
 		Assert.Contains("label 320,44,300,40 \"2\" alpha 0.4\n", hud);
-		Assert.Contains("label 760,14,300,40 \"Player B\"\n", hud);
+		Assert.Contains("label 760,14,300,40 \"" + mainMenu.player2String + "\"\n", hud);
 	}
 
 	[Fact]
@@ -181,7 +181,7 @@ public class ShotTests
 	{
 		Play.Game(TwoPlayer, "wait 0.1", "click 900 575");
 		Play.Do(GameTests.Ok, "wait 1", GameTests.Strike, "wait 12");
-		Assert.Contains("label 20,14,300,40 \"Player A\" alpha 0.4\n", Play.Screen());
+		Assert.Contains("label 20,14,300,40 \"" + mainMenu.player1String + "\" alpha 0.4\n", Play.Screen());
 		for (int foul = 0; foul < 4; foul++)
 		{
 			PotCueBall();

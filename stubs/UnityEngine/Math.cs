@@ -48,12 +48,12 @@ namespace UnityEngine
 			get { return new Vector3(0f, 0f, 0f); }
 		}
 
-		public static Vector3 up
+		internal static Vector3 up
 		{
 			get { return new Vector3(0f, 1f, 0f); }
 		}
 
-		public static Vector3 forward
+		internal static Vector3 forward
 		{
 			get { return new Vector3(0f, 0f, 1f); }
 		}
@@ -72,7 +72,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static float Dot(Vector3 a, Vector3 b)
+		internal static float Dot(Vector3 a, Vector3 b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
@@ -140,12 +140,12 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
+		internal float x;
+		internal float y;
+		internal float z;
+		internal float w;
 
-		public Quaternion(float x, float y, float z, float w)
+		internal Quaternion(float x, float y, float z, float w)
 		{
 			this.x = x;
 			this.y = y;
@@ -363,10 +363,10 @@ namespace UnityEngine
 
 	public struct Ray
 	{
-		public Vector3 origin;
-		public Vector3 direction;
+		internal Vector3 origin;
+		internal Vector3 direction;
 
-		public Ray(Vector3 origin, Vector3 direction)
+		internal Ray(Vector3 origin, Vector3 direction)
 		{
 			this.origin = origin;
 			this.direction = direction.normalized;
