@@ -43,7 +43,8 @@ public class ShotTests
 		Assert.Equal(90f, Vector3.Angle(target, GameObject.Find("aimDirectionStriker").transform.forward), 1);
 		Assert.True(GameObject.Find("aimDirectionTarget/aimDirectionLine").renderer.enabled);
 		Play.Start();
-		Play.Do("key Space", "wait 3", "click 860 455", "wait 1", "click 790 440", "click 118 575", "wait 1", GameTests.TimeTrial, "wait 2", GameTests.Ok, "wait 0.1");
+		Play.Do("key Space", "wait 3", "click 860 455", "wait 1", "click 790 440", "click 470 270", "click 118 575", "wait 1", GameTests.TimeTrial, "wait 2", GameTests.Ok, "wait 0.1");
+		Assert.Equal("TopBlue", GameObject.Find("Table").renderer.materials[1].mainTexture.name);
 		Assert.Equal(36.8f, GameObject.Find("ballLine").transform.localScale.y, 2);
 		Assert.True(GameObject.Find("ballLine").renderer.enabled);
 		Assert.False(GameObject.Find("aimColRing").renderer.enabled);

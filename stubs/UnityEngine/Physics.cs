@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		internal bool active
 		{
-			get { return gameObject.activeInHierarchy && Player.objects.Contains(gameObject); }
+			get { return gameObject.activeInHierarchy; }
 		}
 	}
 
