@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine's objects: UnityEngine.Object, GameObject, Component, Transform, MonoBehaviour and the components and assets that the scripts use.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
