@@ -48,7 +48,8 @@ public static class Host
 				break;
 			case "move" when !float.IsNaN(y):
 				Vector2 from = Input.mousePosition;
-				int steps = Math.Max(1, (int)Math.Ceiling(Math.Sqrt((x - from.x) * (x - from.x) + (y - from.y) * (y - from.y)) / 10.0));
+				float most = numbers.Length > 2 && float.TryParse(numbers[2], NumberStyles.Float, CultureInfo.InvariantCulture, out most) && most > 0f ? most : 10f;
+				int steps = Math.Max(1, (int)Math.Ceiling(Math.Sqrt((x - from.x) * (x - from.x) + (y - from.y) * (y - from.y)) / most));
 				for (int step = 1; step <= steps; step++)
 				{
 					Touch(TouchPhase.Moved, from.x + (x - from.x) * step / steps, from.y + (y - from.y) * step / steps);

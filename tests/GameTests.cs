@@ -70,15 +70,10 @@ public class GameTests
 		Assert.NotEqual(camera.x, Play.Position("Camera").x);
 		Play.Do("press 400 320", "move 395 320", "release");
 		Assert.Equal(7.8f, Play.Yaw(), 3);
-		Player.Touch(TouchPhase.Began, new Vector2(300f, 320f));
-		Player.Frame();
-		Player.Touch(TouchPhase.Moved, new Vector2(320f, 320f));
-		Player.Frame();
-		Player.Touch(TouchPhase.Ended, new Vector2(320f, 320f));
-		Player.Frame();
+		Play.Do("press 300 320", "move 420 320 30", "release");
 		float released = Play.Yaw();
 		Play.Do("wait 2");
-		Assert.InRange(Play.Yaw() - released, 30f, 40f);
+		Assert.InRange(Play.Yaw() - released, 60f, 75f);
 		Play.Do("click 50 490");
 		Assert.True(Camera.main.orthographic);
 		Play.Do("click 50 490");
