@@ -169,7 +169,9 @@ public static class Host
 		GameObject cue = Make("cue", 0f, ballY, -23f);
 		cue.layer = 10;
 		cue.AddComponent<Renderer>();
-		cue.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.3f, 18f);
+		BoxCollider cueCollider = cue.AddComponent<BoxCollider>();
+		cueCollider.size = new Vector3(0.3f, 0.3f, 18f);
+		cueCollider.isTrigger = true;
 		Make("cueParent", 0f, ballY, -12f);
 		Camera camera = Make("Camera").AddComponent<Camera>();
 		camera.gameObject.tag = "MainCamera";

@@ -32,6 +32,11 @@ static class Play
 		return GameObject.Find(name).transform.position;
 	}
 
+	public static void Place(string ball, float x, float z)
+	{
+		GameObject.Find(ball).transform.position = new Vector3(x, 13.93f, z);
+	}
+
 	public static float Yaw()
 	{
 		return GameObject.Find("cue").transform.rotation.eulerAngles.y;

@@ -46,14 +46,15 @@ public class RuleTests
 	public void TimeTrialMultiplierRisesByBackToBackPotsFallsOnAMissAndOnTheCueBall()
 	{
 		Play.Game(GameTests.TimeTrial);
-		Play.Do(GameTests.Ok, "wait 1", GameTests.Strike);
+		Play.Do(GameTests.Ok, "wait 1");
+		Play.Aim(90f);
+		Play.Do(GameTests.Strike);
 		Pot(2, 3);
 		string hud = Play.Do("wait 12");
 		Assert.Contains("label 20,44,300,40 \"500\"", hud);
 		Assert.Contains("\"1x\"", hud);
 		Assert.Contains("texture 344,26,44,44 \"2\"", hud);
 		Assert.Contains("texture 402,26,44,44 \"3\"", hud);
-		Play.Aim(180f);
 		Assert.Contains("\"2x\"", Play.Do(GameTests.Strike, "wait 12"));
 		Play.Do(GameTests.Strike);
 		PotCueBall();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,7 @@ public class ShotTests
 
 	private static string PotFirstBall()
 	{
+		Play.Place("1", 0f, 0f);
 		return Play.Do(GameTests.Ok, "wait 1") + Play.Aim(Play.YawToPot("1", 12f, 24.8f)) + Play.Do(GameTests.Strike, "wait 2");
 	}
 
@@ -55,12 +57,13 @@ public class ShotTests
 	public void SetPowerStrikesWithTheMeterPowerAndTheAimedBallTakesItsShare()
 	{
 		Play.Game(GameTests.TimeTrial);
+		Play.Place("1", 0f, -6f);
 		Play.Do(GameTests.Ok, "wait 1", "press 1030 300");
 		Assert.Contains("\"75%\"", Play.Do("move 1030 432"));
 		Play.Do("release", GameTests.Strike);
 		Assert.Equal(78.75f, GameObject.Find("gola").rigidbody.velocity.magnitude, 1);
 		Assert.Equal(new Vector3(0f, 0f, 1f), Direction(GameObject.Find("gola").rigidbody.velocity));
-		Play.Do("wait 0.4");
+		Play.Do("wait 0.2");
 		Assert.Equal(new Vector3(0f, 0f, 1f), Direction(GameObject.Find("1").rigidbody.velocity));
 		Assert.True(GameObject.Find("1").rigidbody.velocity.magnitude > 60f);
 		Assert.Equal(Vector3.zero, GameObject.Find("gola").rigidbody.velocity);
@@ -91,6 +94,20 @@ public class ShotTests
 		Assert.Equal(Vector3.zero, GameObject.Find("gola").rigidbody.velocity);
 		Assert.Contains("sound cueball-hit 1", Play.Do(Play.Touch("move", onCue.x, 660f - onCue.y), "release"));
 		Assert.True(GameObject.Find("gola").rigidbody.velocity.magnitude > 20f);
+	}
+
+	[Fact]
+	public void AStrongBreakSpreadsTheRackAndKeepsEveryBallInsideTheRails()
+	{
+		Play.Game(GameTests.MatrixMode);
+		Play.Do(GameTests.Ok, "wait 1", "press 1030 300", "move 1030 520", "release", GameTests.Strike, "wait 20");
+		Vector3[] left = Enumerable.Range(1, 15).Select(ball => GameObject.Find(ball.ToString())).Where(ball => ball != null).Select(ball => ball.transform.position).ToArray();
+		foreach (Vector3 ball in left)
+		{
+			Assert.InRange(ball.x, -11.5f, 11.5f);
+			Assert.InRange(ball.z, -24.3f, 24.3f);
+		}
+		Assert.True(left.Max(ball => ball.z) - left.Min(ball => ball.z) > 24f);
 	}
 
 	[Fact]
@@ -181,7 +198,9 @@ public class ShotTests
 	public void AMissPassesTheTurnAndAFinishedRackShowsTheDrawCountsItGivesLivesAndReRacks()
 	{
 		Play.Game(TwoPlayer, "wait 0.1", "click 900 575");
-		Play.Do(GameTests.Ok, "wait 1", GameTests.Strike, "wait 12");
+		Play.Do(GameTests.Ok, "wait 1");
+		Play.Aim(90f);
+		Play.Do(GameTests.Strike, "wait 12");
 		Assert.Contains("label 20,14,300,40 \"" + mainMenu.player1String + "\" alpha 0.4\n", Play.Screen());
 		for (int foul = 0; foul < 4; foul++)
 		{
@@ -205,9 +224,10 @@ public class ShotTests
 		Assert.Contains("sound ball-hit-", sounds);
 		Assert.Contains("sound ball-pocket 1\n", sounds);
 		Play.Game(GameTests.TimeTrial);
-		Play.Do(GameTests.Ok, "wait 1");
-		Play.Aim(120f);
-		Assert.Contains("sound rail-hit", Play.Do(GameTests.Strike, "wait 0.4"));
+		Play.Place("1", -6f, -12f);
+		Play.Do(GameTests.Ok, "wait 1", GameTests.Strike, "wait 0.1");
+		Assert.Equal(0f, GameObject.Find("gola").rigidbody.velocity.magnitude, 1);
+		Assert.Contains("sound rail-hit", Play.Do("wait 0.2"));
 		Play.Start();
 		Assert.Contains("sound music 1", Play.Do("key Space", "wait 3", "click 860 455", "wait 1", "click 790 170", "click 118 575", "wait 1", GameTests.TimeTrial, "wait 2"));
 		Assert.DoesNotContain("sound ", PotFirstBall() + PotCueBall());

@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics (UnityEngine.Physics, Rigidbody, Collider, SphereCollider, BoxCollider, Collision, ContactPoint, RaycastHit): bodies move by their velocity; colliders that begin to overlap get trigger or collision messages; rays and sphere casts find the nearest collider. No forces, gravity or bounce.
+// Stand-in for Unity's physics (UnityEngine.Physics, Rigidbody, Collider, SphereCollider, BoxCollider, Collision, ContactPoint, RaycastHit): bodies move by their velocity; solid colliders that overlap and approach bounce as equal, elastic balls; colliders that begin to overlap get trigger or collision messages; rays and sphere casts find the nearest collider. No forces or gravity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -178,47 +178,79 @@ namespace UnityEngine
 
 		internal static void Simulate(float step)
 		{
-			List<Collider> colliders = Colliders().ToList();
-			foreach (Rigidbody body in colliders.Select(collider => collider.rigidbody).Where(body => body != null && !body.isKinematic))
+			float fastest = Colliders().Select(collider => collider.rigidbody).Where(Moving).Select(body => body.velocity.magnitude * step).DefaultIfEmpty(0f).Max();
+			int parts = Math.Max(1, (int)Math.Ceiling(fastest / 0.25f));
+			for (int part = 0; part < parts; part++)
 			{
-				body.transform.position = body.transform.position + body.velocity * step;
-			}
-			touching.RemoveWhere(pair => !pair.Item1.active || !pair.Item2.active);
-			for (int i = 0; i < colliders.Count; i++)
-			{
-				for (int j = i + 1; j < colliders.Count; j++)
+				List<Collider> colliders = Colliders().ToList();
+				foreach (Rigidbody body in colliders.Select(collider => collider.rigidbody).Where(Moving))
 				{
-					Collider a = colliders[i];
-					Collider b = colliders[j];
-					Rigidbody bodyA = a.rigidbody;
-					Rigidbody bodyB = b.rigidbody;
-					bool trigger = a.isTrigger || b.isTrigger;
-					if (bodyA == null && bodyB == null || !trigger && (bodyA == null || bodyA.isKinematic) && (bodyB == null || bodyB.isKinematic))
+					body.transform.position = body.transform.position + body.velocity * (step / parts);
+				}
+				touching.RemoveWhere(pair => !pair.Item1.active || !pair.Item2.active);
+				for (int i = 0; i < colliders.Count; i++)
+				{
+					for (int j = i + 1; j < colliders.Count; j++)
 					{
-						continue;
-					}
-					Vector3 normal;
-					Vector3 point;
-					if (!Overlap(a, b, out normal, out point))
-					{
-						touching.Remove((a, b));
-						continue;
-					}
-					if (!touching.Add((a, b)) || !a.active || !b.active)
-					{
-						continue;
-					}
-					if (trigger)
-					{
-						Send(a, "OnTriggerEnter", b);
-						Send(b, "OnTriggerEnter", a);
-					}
-					else
-					{
-						Send(a, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = a, otherCollider = b } } });
-						Send(b, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = -normal, thisCollider = b, otherCollider = a } } });
+						Collider a = colliders[i];
+						Collider b = colliders[j];
+						Rigidbody bodyA = a.rigidbody;
+						Rigidbody bodyB = b.rigidbody;
+						bool trigger = a.isTrigger || b.isTrigger;
+						if (bodyA == null && bodyB == null || !trigger && !Moving(bodyA) && !Moving(bodyB))
+						{
+							continue;
+						}
+						Vector3 normal;
+						Vector3 point;
+						if (!a.active || !b.active || !Overlap(a, b, out normal, out point))
+						{
+							touching.Remove((a, b));
+							continue;
+						}
+						if (!trigger)
+						{
+							Bounce(bodyA, bodyB, normal);
+						}
+						if (!touching.Add((a, b)))
+						{
+							continue;
+						}
+						if (trigger)
+						{
+							Send(a, "OnTriggerEnter", b);
+							Send(b, "OnTriggerEnter", a);
+						}
+						else
+						{
+							Send(a, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = a, otherCollider = b } } });
+							Send(b, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = -normal, thisCollider = b, otherCollider = a } } });
+						}
 					}
 				}
+			}
+		}
+
+		private static bool Moving(Rigidbody body)
+		{
+			return body != null && !body.isKinematic;
+		}
+
+		private static void Bounce(Rigidbody a, Rigidbody b, Vector3 normal)
+		{
+			float alongA = Moving(a) ? Vector3.Dot(a.velocity, normal) : 0f;
+			float alongB = Moving(b) ? Vector3.Dot(b.velocity, normal) : 0f;
+			if (alongA >= alongB)
+			{
+				return;
+			}
+			if (Moving(a))
+			{
+				a.velocity = a.velocity + normal * ((Moving(b) ? alongB : -alongA) - alongA);
+			}
+			if (Moving(b))
+			{
+				b.velocity = b.velocity + normal * ((Moving(a) ? alongA : -alongB) - alongB);
 			}
 		}
 
