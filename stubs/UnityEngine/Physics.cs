@@ -182,50 +182,55 @@ namespace UnityEngine
 			int parts = Math.Max(1, (int)Math.Ceiling(fastest / 0.25f));
 			for (int part = 0; part < parts; part++)
 			{
-				List<Collider> colliders = Colliders().ToList();
-				foreach (Rigidbody body in colliders.Select(collider => collider.rigidbody).Where(Moving))
+				Step(step / parts);
+			}
+		}
+
+		private static void Step(float step)
+		{
+			List<Collider> colliders = Colliders().ToList();
+			foreach (Rigidbody body in colliders.Select(collider => collider.rigidbody).Where(Moving))
+			{
+				body.transform.position = body.transform.position + body.velocity * step;
+			}
+			touching.RemoveWhere(pair => !pair.Item1.active || !pair.Item2.active);
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				for (int j = i + 1; j < colliders.Count; j++)
 				{
-					body.transform.position = body.transform.position + body.velocity * (step / parts);
-				}
-				touching.RemoveWhere(pair => !pair.Item1.active || !pair.Item2.active);
-				for (int i = 0; i < colliders.Count; i++)
-				{
-					for (int j = i + 1; j < colliders.Count; j++)
+					Collider a = colliders[i];
+					Collider b = colliders[j];
+					Rigidbody bodyA = a.rigidbody;
+					Rigidbody bodyB = b.rigidbody;
+					bool trigger = a.isTrigger || b.isTrigger;
+					if (bodyA == null && bodyB == null || !trigger && !Moving(bodyA) && !Moving(bodyB))
 					{
-						Collider a = colliders[i];
-						Collider b = colliders[j];
-						Rigidbody bodyA = a.rigidbody;
-						Rigidbody bodyB = b.rigidbody;
-						bool trigger = a.isTrigger || b.isTrigger;
-						if (bodyA == null && bodyB == null || !trigger && !Moving(bodyA) && !Moving(bodyB))
-						{
-							continue;
-						}
-						Vector3 normal;
-						Vector3 point;
-						if (!a.active || !b.active || !Overlap(a, b, out normal, out point))
-						{
-							touching.Remove((a, b));
-							continue;
-						}
-						if (!trigger)
-						{
-							Bounce(bodyA, bodyB, normal);
-						}
-						if (!touching.Add((a, b)))
-						{
-							continue;
-						}
-						if (trigger)
-						{
-							Send(a, "OnTriggerEnter", b);
-							Send(b, "OnTriggerEnter", a);
-						}
-						else
-						{
-							Send(a, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = a, otherCollider = b } } });
-							Send(b, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = -normal, thisCollider = b, otherCollider = a } } });
-						}
+						continue;
+					}
+					Vector3 normal;
+					Vector3 point;
+					if (!a.active || !b.active || !Overlap(a, b, out normal, out point))
+					{
+						touching.Remove((a, b));
+						continue;
+					}
+					if (!trigger)
+					{
+						Bounce(bodyA, bodyB, normal);
+					}
+					if (!touching.Add((a, b)))
+					{
+						continue;
+					}
+					if (trigger)
+					{
+						Send(a, "OnTriggerEnter", b);
+						Send(b, "OnTriggerEnter", a);
+					}
+					else
+					{
+						Send(a, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = a, otherCollider = b } } });
+						Send(b, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { point = point, normal = -normal, thisCollider = b, otherCollider = a } } });
 					}
 				}
 			}
