@@ -872,6 +872,10 @@ public class mainMenu : MonoBehaviour
 					this.instructionsScrollVal = 0f;
 				}
 			}
+			else
+			{
+				this.instructionsScrollVal = 0f;
+			}
 		}
 		if (this.instructionsScrollVec.y < 0f || !(this.instructionsScrollVec.y <= (float)this.instructionsTextHeight - this.instScrollArea.y))
 		{

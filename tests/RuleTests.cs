@@ -65,6 +65,16 @@ public class RuleTests
 		hud = Play.Do("wait 12");
 		Assert.Contains("\"1.3x\"", hud);
 		Assert.Contains("\"Place the Cue Ball\"", hud);
+		Play.Do(GameTests.Ok, "wait 1");
+		Play.Aim(90f);
+		Play.Do(GameTests.Strike);
+		Pot(4, 5, 6, 7, 8);
+		Play.Do("wait 12", GameTests.Strike);
+		Pot(9, 10);
+		hud = Play.Do("wait 0.02");
+		Assert.Contains("texture 634,26,44,44 \"10\"", hud);
+		Assert.DoesNotContain("texture 692,", hud);
+		Assert.Contains("\"8.3x\"", Play.Do("wait 12"));
 	}
 
 	[Fact]
@@ -89,5 +99,18 @@ public class RuleTests
 		Assert.Contains("\"0 [1] 0\"", hud);
 		Assert.Contains("label 320,44,300,40 \"3\"", hud);
 		Assert.Contains("label 460,44,300,40 \"4\"", hud);
+		Play.Game("click 860 335", "wait 0.1", "click 900 575");
+		PotCueBall();
+		Pot(15);
+		PotCueBall();
+		PotCueBall();
+		PotCueBall();
+		PotCueBall();
+		Assert.Contains("\"" + mainMenu.player2String + " is the Winner\"", Play.Do("wait 0.1"));
+		PotCueBall();
+		hud = Play.Do("wait 0.1");
+		Assert.Contains("\"0 [0] 1\"", hud);
+		Assert.Contains("label 320,44,300,40 \"3\"", hud);
+		Assert.Contains("label 460,44,300,40 \"2\"", hud);
 	}
 }

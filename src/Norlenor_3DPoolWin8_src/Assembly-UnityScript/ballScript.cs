@@ -1356,7 +1356,7 @@ public class ballScript : MonoBehaviour
 		GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 370 * mul), (float)(11 * mul), (float)(171 * mul), (float)(26 * mul)), btbPlace);
 		if (backToBackPots > 0)
 		{
-			for (i = 0; i < backToBackPots; i++)
+			for (i = 0; i < Math.Min(backToBackPots, btbBallsPottedArray.Length); i++)
 				GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 368 * mul + i * 29 * mul), (float)(13 * mul), (float)(22 * mul), (float)(22 * mul)), btbBallsTex[UnityBuiltins.parseInt(RuntimeServices.op_Addition(btbBallsPottedArray[i], string.Empty)) - 1]);
 		}
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 140 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Multiplier ", mainMenu.leftAlignText);
@@ -1755,7 +1755,7 @@ public class ballScript : MonoBehaviour
 			score = (int)(score + 250 * timeTrialScoreMultiplier);
 			timeTrialTime += 10;
 			backToBackPots++;
-			btbBallsPottedArray[backToBackPots - 1] = ballName;
+			btbBallsPottedArray[Math.Min(backToBackPots, btbBallsPottedArray.Length) - 1] = ballName;
 		}
 		else if (gameMode == GAME_MODE.MATRIX_MODE)
 		{
@@ -1847,6 +1847,10 @@ public class ballScript : MonoBehaviour
 			player1Turn = true;
 			twoPlayerGameOverText = "The match is Draw";
 		}
+		if (player1livesLeft < 1)
+			player1livesLeft = 3;
+		if (player2livesLeft < 1)
+			player2livesLeft = 3;
 		player1score = 0;
 		player2score = 0;
 		foulInThisTurn = false;
