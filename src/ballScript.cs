@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class ballScript : MonoBehaviour
@@ -370,7 +368,7 @@ public class ballScript : MonoBehaviour
 		cueParentObjTransform = GameObject.Find("cueParent").transform;
 		cameraObj = GameObject.Find("Camera");
 		cameraObjTransform = cameraObj.transform;
-		shadowObjTransform = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition(base.gameObject.name, "/shadow-ball-"), base.gameObject.name)).transform;
+		shadowObjTransform = GameObject.Find(base.gameObject.name + "/shadow-ball-" + base.gameObject.name).transform;
 		ballInHandIndicatorObj = GameObject.Find("ballInHandIndicator");
 		ballPlaceLineObj = GameObject.Find("ballPlaceLine");
 		ballLineObj = GameObject.Find("ballLine");
@@ -391,50 +389,50 @@ public class ballScript : MonoBehaviour
 		ballInHandIndicatorObj.SetActive(true);
 		for (i = 0; i < 15; i++)
 		{
-			ballsArray[i] = GameObject.Find(RuntimeServices.op_Addition(string.Empty, i + 1));
+			ballsArray[i] = GameObject.Find((i + 1).ToString());
 			ballsRigidbodyArray[i] = ballsArray[i].rigidbody;
 		}
-		if (RuntimeServices.op_Equality(btbBallsTex, null))
+		if (btbBallsTex == null)
 		{
 			btbBallsTex = new Texture[15];
 			for (i = 0; i < 15; i++)
-				btbBallsTex[i] = (Texture)Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "btb-balls/"), i + 1));
+				btbBallsTex[i] = (Texture)Resources.Load(mainMenu.resourcePrefix + "btb-balls/" + (i + 1));
 		}
 		btbBallsPottedArray = new int[6];
 		singlePlayerBallsPottedArray = new int[15];
-		if (RuntimeServices.op_Equality(holesTriggerPos, null))
+		if (holesTriggerPos == null)
 		{
 			holesTriggerPos = new Vector3[6];
 			for (i = 0; i < 6; i++)
-				holesTriggerPos[i] = GameObject.Find(RuntimeServices.op_Addition("eachHolesForceTriggers/Cube", i + 1)).transform.position;
+				holesTriggerPos[i] = GameObject.Find("eachHolesForceTriggers/Cube" + (i + 1)).transform.position;
 		}
 		switchControls();
-		powerSliderBG = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "powerSlider/normalBG"));
-		powerSliderThumbTex = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "powerSlider/powerThumb"));
-		powerSliderFillStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "powerSlider/powerFill"));
-		strikeBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "powerSlider/strikeBtn_n"));
+		powerSliderBG = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "powerSlider/normalBG");
+		powerSliderThumbTex = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "powerSlider/powerThumb");
+		powerSliderFillStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "powerSlider/powerFill");
+		strikeBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "powerSlider/strikeBtn_n");
 		if (mainMenu.gameMode == GAME_MODE.TIME_TRIAL)
-			hudButtonsLeft = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "hudButtonsLeft"));
+			hudButtonsLeft = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "hudButtonsLeft");
 		else
-			hudButtonsLeftN = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "hudButtonsLeftN"));
-		gameOverText = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "gameOverText"));
+			hudButtonsLeftN = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "hudButtonsLeftN");
+		gameOverText = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "gameOverText");
 		hudBackTex = (Texture2D)Resources.Load("hud_back");
 		btbPlace = (Texture2D)Resources.Load("btb-place");
 		ballPlaceOne = (Texture2D)Resources.Load("ball-place-1");
 		ballPlaceOnePot = (Texture2D)Resources.Load("ball-place-1-pot");
-		cueBallTwoPlayerTex = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "cueBall-twoPlayer"));
+		cueBallTwoPlayerTex = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "cueBall-twoPlayer");
 		roundRectBoxStyle.normal.background = (Texture2D)Resources.Load("roundRectBox");
 		roundRectBoxStyle.border.left = roundRectBoxStyle.border.right = roundRectBoxStyle.border.top = roundRectBoxStyle.border.bottom = 10;
-		okBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "okBtn"));
-		placeCueBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "placeCueBtn"));
-		settingsBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "settingsIcon"));
+		okBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "okBtn");
+		placeCueBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "placeCueBtn");
+		settingsBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "settingsIcon");
 		changeTableTexture();
 		audioComponent = base.audio;
 		if (cueballHitSound == null)
 			cueballHitSound = (AudioClip)Resources.Load("sounds/cueball-hit");
 		if (ballPocketSound == null)
 			ballPocketSound = (AudioClip)Resources.Load("sounds/ball-pocket");
-		if (RuntimeServices.op_Equality(ballHitSound, null))
+		if (ballHitSound == null)
 		{
 			ballHitSound = new AudioClip[2];
 			ballHitSound[0] = ((AudioClip)Resources.Load("sounds/ball-hit-1"));
@@ -444,11 +442,11 @@ public class ballScript : MonoBehaviour
 			railHitSound = (AudioClip)Resources.Load("sounds/rail-hit");
 		railHitAudioTransform = GameObject.Find("railHitAudioObj").transform;
 		railHitAudioComponent = GameObject.Find("railHitAudioObj").audio;
-		if (RuntimeServices.op_Equality(ballPositions, null))
+		if (ballPositions == null)
 		{
 			ballPositions = new Vector3[15];
 			for (i = 0; i < 15; i++)
-				ballPositions[i] = GameObject.Find(RuntimeServices.op_Addition(string.Empty, i + 1)).transform.position;
+				ballPositions[i] = GameObject.Find((i + 1).ToString()).transform.position;
 		}
 	}
 
@@ -975,13 +973,13 @@ public class ballScript : MonoBehaviour
 		{
 			GUI.Box(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 35 * mul), (float)(110 * mul), (float)(70 * mul), (float)(50 * mul)), string.Empty, roundRectBoxStyle);
 			mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleCenter;
-			GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 35 * mul), (float)(110 * mul), (float)(70 * mul), (float)(50 * mul)), RuntimeServices.op_Addition(UnityBuiltins.parseInt(100f * strikePowerVal), "%"), mainMenu.leftAlignBigText);
+			GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 35 * mul), (float)(110 * mul), (float)(70 * mul), (float)(50 * mul)), (int)(100f * strikePowerVal) + "%", mainMenu.leftAlignBigText);
 			mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
 		}
 		Color color = GUI.color;
 		color.a = 0.7f;
 		GUI.color = color;
-		GUI.Label(new Rect(powerMeter1Rect.x - (float)(4 * mul), powerMeter1Rect.y - (float)(14 * mul), powerMeter1Rect.width, (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, UnityBuiltins.parseInt(100f * strikePowerVal)), mainMenu.middleAlignTextStyleSmall);
+		GUI.Label(new Rect(powerMeter1Rect.x - (float)(4 * mul), powerMeter1Rect.y - (float)(14 * mul), powerMeter1Rect.width, (float)(20 * mul)), ((int)(100f * strikePowerVal)).ToString(), mainMenu.middleAlignTextStyleSmall);
 		color = GUI.color;
 		color.a = 1f;
 		GUI.color = color;
@@ -1053,7 +1051,7 @@ public class ballScript : MonoBehaviour
 		{
 			GUI.Box(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 35 * mul), (float)(110 * mul), (float)(70 * mul), (float)(50 * mul)), string.Empty, roundRectBoxStyle);
 			mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleCenter;
-			GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 35 * mul), (float)(110 * mul), (float)(70 * mul), (float)(50 * mul)), RuntimeServices.op_Addition(UnityBuiltins.parseInt(100f * strikePowerVal), "%"), mainMenu.leftAlignBigText);
+			GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 35 * mul), (float)(110 * mul), (float)(70 * mul), (float)(50 * mul)), (int)(100f * strikePowerVal) + "%", mainMenu.leftAlignBigText);
 			mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
 		}
 	}
@@ -1314,18 +1312,18 @@ public class ballScript : MonoBehaviour
 		{
 			if (mainMenu.retinaDisplay)
 			{
-				tableTexture = (Texture)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "tableTex/TopGreen"));
+				tableTexture = (Texture)Resources.Load(mainMenu.resourcePrefix + "tableTex/TopGreen");
 				GameObject.Find("Table").renderer.materials[1].mainTexture = tableTexture;
 			}
 		}
 		else if (selectedTable == 1)
 		{
-			tableTexture = (Texture)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "tableTex/TopBlue"));
+			tableTexture = (Texture)Resources.Load(mainMenu.resourcePrefix + "tableTex/TopBlue");
 			GameObject.Find("Table").renderer.materials[1].mainTexture = tableTexture;
 		}
 		else if (selectedTable == 2)
 		{
-			tableTexture = (Texture)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "tableTex/TopRed"));
+			tableTexture = (Texture)Resources.Load(mainMenu.resourcePrefix + "tableTex/TopRed");
 			GameObject.Find("Table").renderer.materials[1].mainTexture = tableTexture;
 		}
 	}
@@ -1333,36 +1331,36 @@ public class ballScript : MonoBehaviour
 	public virtual void matrixModeGui()
 	{
 		GUI.Label(new Rect((float)(10 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Score", mainMenu.leftAlignText);
-		GUI.Label(new Rect((float)(10 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, score), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(10 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), score.ToString(), mainMenu.leftAlignBigText);
 		GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 381 * mul), (float)(12 * mul), (float)(283 * mul), (float)(16 * mul)), ballPlaceOne);
 		if (pottedBalls > 0)
 		{
 			for (i = 0; i < pottedBalls; i++)
 			{
 				GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 381 * mul) + (float)i * 19.1f * (float)mul, (float)(12 * mul), (float)(16 * mul), (float)(16 * mul)), ballPlaceOnePot);
-				GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 381 * mul + i * 19 * mul), (float)(12 * mul), (float)(16 * mul), (float)(16 * mul)), RuntimeServices.op_Addition(string.Empty, UnityBuiltins.parseInt(RuntimeServices.op_Addition(singlePlayerBallsPottedArray[i], string.Empty))), mainMenu.middleAlignTextStyleSmall);
+				GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 381 * mul + i * 19 * mul), (float)(12 * mul), (float)(16 * mul), (float)(16 * mul)), singlePlayerBallsPottedArray[i].ToString(), mainMenu.middleAlignTextStyleSmall);
 			}
 		}
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 115 * mul), (float)(7 * mul), (float)(100 * mul), (float)(20 * mul)), "Life", mainMenu.rightAlignText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperRight;
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 115 * mul), (float)(22 * mul), (float)(100 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, livesLeft), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 115 * mul), (float)(22 * mul), (float)(100 * mul), (float)(20 * mul)), livesLeft.ToString(), mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
 	}
 
 	public virtual void singlePlayerTimeTrialGui()
 	{
 		GUI.Label(new Rect((float)(10 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Score", mainMenu.leftAlignText);
-		GUI.Label(new Rect((float)(10 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, score), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(10 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), score.ToString(), mainMenu.leftAlignBigText);
 		GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 370 * mul), (float)(11 * mul), (float)(171 * mul), (float)(26 * mul)), btbPlace);
 		if (backToBackPots > 0)
 		{
 			for (i = 0; i < Math.Min(backToBackPots, btbBallsPottedArray.Length); i++)
-				GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 368 * mul + i * 29 * mul), (float)(13 * mul), (float)(22 * mul), (float)(22 * mul)), btbBallsTex[UnityBuiltins.parseInt(RuntimeServices.op_Addition(btbBallsPottedArray[i], string.Empty)) - 1]);
+				GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 368 * mul + i * 29 * mul), (float)(13 * mul), (float)(22 * mul), (float)(22 * mul)), btbBallsTex[btbBallsPottedArray[i] - 1]);
 		}
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 140 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Multiplier ", mainMenu.leftAlignText);
-		float multiplierTenths = UnityBuiltins.parseInt(timeTrialScoreMultiplier * 10f);
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 140 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, multiplierTenths / 10f), "x"), mainMenu.leftAlignBigText);
-		int timeLeft = UnityBuiltins.parseInt(timeTrialTime - Time.timeSinceLevelLoad);
+		float multiplierTenths = (int)(timeTrialScoreMultiplier * 10f);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 140 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), multiplierTenths / 10f + "x", mainMenu.leftAlignBigText);
+		int timeLeft = (int)(timeTrialTime - Time.timeSinceLevelLoad);
 		string timeText = null;
 		if (timeLeft > 0)
 			timeText = convertTime(timeLeft);
@@ -1376,7 +1374,7 @@ public class ballScript : MonoBehaviour
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 60 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Time ", mainMenu.leftAlignText);
 		if (timeLeft < 10)
 			mainMenu.leftAlignBigText.normal.textColor = new Color((float)1, 0.1f, (float)0, (float)1);
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 60 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, timeText), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 60 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), timeText, mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.normal.textColor = new Color((float)1, (float)1, (float)1, (float)1);
 	}
 
@@ -1388,8 +1386,8 @@ public class ballScript : MonoBehaviour
 		GUI.Label(new Rect((float)(10 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), mainMenu.player1String, mainMenu.leftAlignText);
 		GUI.Label(new Rect((float)(100 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Score", mainMenu.leftAlignText);
 		GUI.Label(new Rect((float)(160 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Life", mainMenu.leftAlignText);
-		GUI.Label(new Rect((float)(100 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, player1score), mainMenu.leftAlignBigText);
-		GUI.Label(new Rect((float)(160 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, player1livesLeft), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(100 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), player1score.ToString(), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(160 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), player1livesLeft.ToString(), mainMenu.leftAlignBigText);
 		color = GUI.color;
 		color.a = (!player1Turn) ? 1f : 0.4f;
 		GUI.color = color;
@@ -1397,13 +1395,13 @@ public class ballScript : MonoBehaviour
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 250 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Score", mainMenu.rightAlignText);
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 310 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Life", mainMenu.rightAlignText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperRight;
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 250 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, player2score), mainMenu.leftAlignBigText);
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 310 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(string.Empty, player2livesLeft), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 250 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), player2score.ToString(), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 310 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), player2livesLeft.ToString(), mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
 		color = GUI.color;
 		color.a = 1f;
 		GUI.color = color;
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 50 * mul), (float)(17 * mul), (float)(100 * mul), (float)(20 * mul)), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(player1wins, " ["), twoPlayerDrawCount), "] "), player2wins), mainMenu.middleAlignTextStyle);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 50 * mul), (float)(17 * mul), (float)(100 * mul), (float)(20 * mul)), player1wins + " [" + twoPlayerDrawCount + "] " + player2wins, mainMenu.middleAlignTextStyle);
 		cueBallTwoPlayerPos += (cueBallTwoPlayerPosNext - cueBallTwoPlayerPos) / (float)14;
 		GUI.DrawTexture(new Rect(cueBallTwoPlayerPos, (float)(25 * mul), (float)(18 * mul), (float)(18 * mul)), cueBallTwoPlayerTex);
 		if (showTwoPlayerFinishGui)
@@ -1480,7 +1478,7 @@ public class ballScript : MonoBehaviour
 		mainMenu.leftAlignText.alignment = TextAnchor.MiddleCenter;
 		GUI.Label(new Rect((float)(29 * mul), (float)(146 * mul), (float)(100 * mul), (float)(20 * mul)), mainMenu.controlNames[(int)mainMenu.controlMode[0]], mainMenu.leftAlignText);
 		mainMenu.leftAlignText.alignment = TextAnchor.UpperLeft;
-		if (GUI.Button(new Rect((float)(18 * mul), (float)(175 * mul), (float)(124 * mul), (float)(45 * mul)), RuntimeServices.op_Addition(mainMenu.handMode[0], " Handed"), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(18 * mul), (float)(175 * mul), (float)(124 * mul), (float)(45 * mul)), mainMenu.handMode[0] + " Handed", mainMenu.buttonStyle))
 		{
 			if (mainMenu.handMode[0] == HAND_MODE.Right)
 				mainMenu.handMode[0] = HAND_MODE.Left;
@@ -1488,7 +1486,7 @@ public class ballScript : MonoBehaviour
 				mainMenu.handMode[0] = HAND_MODE.Right;
 			PlayerPrefs.SetInt("handMode0", (int)mainMenu.handMode[0]);
 		}
-		if (GUI.Button(new Rect((float)(272 * mul), (float)(33 * mul), (float)(190 * mul), (float)(45 * mul)), RuntimeServices.op_Addition("Sound FX:  ", (!mainMenu.soundEnabled) ? "OFF" : "ON"), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(272 * mul), (float)(33 * mul), (float)(190 * mul), (float)(45 * mul)), "Sound FX:  " + ((!mainMenu.soundEnabled) ? "OFF" : "ON"), mainMenu.buttonStyle))
 		{
 			if (mainMenu.soundEnabled)
 				mainMenu.soundEnabled = false;
@@ -1496,7 +1494,7 @@ public class ballScript : MonoBehaviour
 				mainMenu.soundEnabled = true;
 			PlayerPrefs.SetInt("soundEnabled", (!mainMenu.soundEnabled) ? 0 : 1);
 		}
-		if (GUI.Button(new Rect((float)(272 * mul), (float)(78 * mul), (float)(190 * mul), (float)(45 * mul)), RuntimeServices.op_Addition("Camera Mode:  ", mainMenu.cameraModeText[mainMenu.cameraMode]), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(272 * mul), (float)(78 * mul), (float)(190 * mul), (float)(45 * mul)), "Camera Mode:  " + mainMenu.cameraModeText[mainMenu.cameraMode], mainMenu.buttonStyle))
 		{
 			if (mainMenu.cameraMode == 0)
 				mainMenu.cameraMode = 1;
@@ -1504,7 +1502,7 @@ public class ballScript : MonoBehaviour
 				mainMenu.cameraMode = 0;
 			PlayerPrefs.SetInt("cameraMode", mainMenu.cameraMode);
 		}
-		if (GUI.Button(new Rect((float)(272 * mul), (float)(123 * mul), (float)(190 * mul), (float)(45 * mul)), RuntimeServices.op_Addition("Guide Mode:  ", mainMenu.guideMode), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(272 * mul), (float)(123 * mul), (float)(190 * mul), (float)(45 * mul)), "Guide Mode:  " + mainMenu.guideMode, mainMenu.buttonStyle))
 		{
 			if (mainMenu.guideMode == GUIDE_MODE.Standard)
 				mainMenu.guideMode = GUIDE_MODE.Expert;
@@ -1624,10 +1622,10 @@ public class ballScript : MonoBehaviour
 
 	public virtual string convertTime(int curTime)
 	{
-		int totalSeconds = UnityBuiltins.parseInt(curTime);
+		int totalSeconds = curTime;
 		int minutes = totalSeconds / 60;
 		int seconds = totalSeconds % 60;
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((minutes >= 10) ? string.Empty : "0", minutes), ":"), (seconds >= 10) ? string.Empty : "0"), seconds);
+		return ((minutes >= 10) ? string.Empty : "0") + minutes + ":" + ((seconds >= 10) ? string.Empty : "0") + seconds;
 	}
 
 	public virtual void submitHighscore()
@@ -1710,12 +1708,12 @@ public class ballScript : MonoBehaviour
 				if (player1Turn)
 				{
 					player1livesLeft--;
-					alertMessageFunction(RuntimeServices.op_Addition(RuntimeServices.op_Addition("FOUL\n", mainMenu.player1String), " Lost 1 Life"));
+					alertMessageFunction("FOUL\n" + mainMenu.player1String + " Lost 1 Life");
 				}
 				else
 				{
 					player2livesLeft--;
-					alertMessageFunction(RuntimeServices.op_Addition(RuntimeServices.op_Addition("FOUL\n", mainMenu.player2String), " Lost 1 Life"));
+					alertMessageFunction("FOUL\n" + mainMenu.player2String + " Lost 1 Life");
 				}
 				if (player1livesLeft < 1 || player2livesLeft < 1)
 					StartCoroutine_Auto(finishTwoPlayerGame());
@@ -1761,9 +1759,9 @@ public class ballScript : MonoBehaviour
 		{
 			if (score == 0 || pottedBalls == 1)
 				score += ballName;
-			else if (ballName > UnityBuiltins.parseInt(RuntimeServices.op_Addition(singlePlayerBallsPottedArray[pottedBalls - 2], string.Empty)))
-				score *= ballName - UnityBuiltins.parseInt(RuntimeServices.op_Addition(singlePlayerBallsPottedArray[pottedBalls - 2], string.Empty));
-			else if (ballName < UnityBuiltins.parseInt(RuntimeServices.op_Addition(singlePlayerBallsPottedArray[pottedBalls - 2], string.Empty)))
+			else if (ballName > singlePlayerBallsPottedArray[pottedBalls - 2])
+				score *= ballName - singlePlayerBallsPottedArray[pottedBalls - 2];
+			else if (ballName < singlePlayerBallsPottedArray[pottedBalls - 2])
 				score /= ballName;
 			singlePlayerBallsPottedArray[pottedBalls - 1] = ballName;
 		}
@@ -1829,14 +1827,14 @@ public class ballScript : MonoBehaviour
 			player1wins++;
 			player1livesLeft += 2;
 			player1Turn = true;
-			twoPlayerGameOverText = RuntimeServices.op_Addition(mainMenu.player1String, " is the Winner");
+			twoPlayerGameOverText = mainMenu.player1String + " is the Winner";
 		}
 		else if (player1score < player2score)
 		{
 			player2wins++;
 			player2livesLeft += 2;
 			player1Turn = false;
-			twoPlayerGameOverText = RuntimeServices.op_Addition(mainMenu.player2String, " is the Winner");
+			twoPlayerGameOverText = mainMenu.player2String + " is the Winner";
 			cueBallTwoPlayerPosNext = (float)(mainMenu.SCREEN_WIDTH - 28 * mainMenu.mul);
 		}
 		else

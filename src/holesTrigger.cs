@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class holesTrigger : MonoBehaviour
@@ -8,14 +7,14 @@ public class holesTrigger : MonoBehaviour
 
     public void Start()
     {
-        ballScriptScript = (ballScript)(object)GameObject.Find("gola").GetComponent("ballScript");
+        ballScriptScript = (ballScript)GameObject.Find("gola").GetComponent("ballScript");
     }
 
     public void OnTriggerEnter(Collider collision)
     {
         if (collision.collider.tag == "ballTag")
         {
-            ballScriptScript.holesTriggerOnEnter(UnityBuiltins.parseInt(collision.collider.name));
+            ballScriptScript.holesTriggerOnEnter(int.Parse(collision.collider.name));
         }
     }
 }

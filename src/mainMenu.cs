@@ -1,10 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
-using System.Text;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class mainMenu : MonoBehaviour
@@ -270,7 +265,7 @@ public class mainMenu : MonoBehaviour
 		this.instructionsTextString = "\n";
 		this.gcBtnPos = 1f;
 		this.version = "v1.0.0";
-		this.aboutTextString = RuntimeServices.op_Addition(this.version, "\n\n");
+		this.aboutTextString = this.version + "\n\n";
 	}
 
 	public virtual void Start()
@@ -285,19 +280,19 @@ public class mainMenu : MonoBehaviour
 		this.loadSavedData();
 		if (mainMenu.loadingBG == null)
 		{
-			mainMenu.loadingBG = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "loadingBG"));
+			mainMenu.loadingBG = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "loadingBG");
 		}
 		this.tableSelectionTex = new Texture2D[3];
-		this.tableSelectionTex[0] = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "tableSelect-green"));
-		this.tableSelectionTex[1] = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "tableSelect-blue"));
-		this.tableSelectionTex[2] = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "tableSelect-red"));
+		this.tableSelectionTex[0] = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "tableSelect-green");
+		this.tableSelectionTex[1] = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "tableSelect-blue");
+		this.tableSelectionTex[2] = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "tableSelect-red");
 		if (mainMenu.controlsTexArray == null)
 		{
 			mainMenu.controlsTexArray = new Texture2D[3];
 			this.i = 0;
 			while (this.i < 3)
 			{
-				mainMenu.controlsTexArray[this.i] = (Texture2D)Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "controls/"), (object)this.i));
+				mainMenu.controlsTexArray[this.i] = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "controls/" + this.i);
 				this.i++;
 			}
 		}
@@ -305,20 +300,20 @@ public class mainMenu : MonoBehaviour
 		{
 			mainMenu.blackFill = (Texture2D)Resources.Load("blackFill");
 		}
-		this.backgroundImage = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "background"));
-		this.gameNameTex = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "gameName"));
+		this.backgroundImage = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "background");
+		this.gameNameTex = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "gameName");
 		this.gameNameOutPos = (float)(-this.gameNameTex.width - 30);
 		this.gameNamePos = this.gameNameOutPos;
-		this.font_01 = (Font)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "fonts/DigitalSans-1"));
-		this.font_02 = (Font)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "fonts/DigitalSans-2"));
-		this.font_03 = (Font)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "fonts/DigitalSans-3"));
-		this.font_04 = (Font)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "fonts/Verdana"));
+		this.font_01 = (Font)Resources.Load(mainMenu.resourcePrefix + "fonts/DigitalSans-1");
+		this.font_02 = (Font)Resources.Load(mainMenu.resourcePrefix + "fonts/DigitalSans-2");
+		this.font_03 = (Font)Resources.Load(mainMenu.resourcePrefix + "fonts/DigitalSans-3");
+		this.font_04 = (Font)Resources.Load(mainMenu.resourcePrefix + "fonts/Verdana");
 		mainMenu.buttonStyle.font = this.font_01;
 		mainMenu.buttonStyle.active.textColor = mainMenu.buttonStyle.normal.textColor = Color.white;
 		mainMenu.buttonStyle.alignment = TextAnchor.MiddleCenter;
 		mainMenu.buttonStyle.border.left = mainMenu.buttonStyle.border.right = mainMenu.buttonStyle.border.top = mainMenu.buttonStyle.border.bottom = 15 * mainMenu.mul;
-		mainMenu.buttonStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "button_n"));
-		mainMenu.buttonStyle.active.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "button_h"));
+		mainMenu.buttonStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "button_n");
+		mainMenu.buttonStyle.active.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "button_h");
 		if (mainMenu.tableSelectBtnStyle == null)
 		{
 			mainMenu.tableSelectBtnStyle = new GUIStyle();
@@ -334,13 +329,13 @@ public class mainMenu : MonoBehaviour
 		mainMenu.leftAlignText.font = this.font_01;
 		mainMenu.rightAlignText.font = this.font_01;
 		mainMenu.leftAlignBigText.font = this.font_02;
-		this.backBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "backBtn_n"));
-		this.infoBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "infoBtn_n"));
-		this.gmgBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "gmgBtn_n"));
-		this.gameCenterBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "gameCenterBtn"));
-		this.facebookBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "facebookBtn"));
-		this.twitterBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "twitterBtn"));
-		this.statsBtnStyle.normal.background = (Texture2D)Resources.Load(RuntimeServices.op_Addition(mainMenu.resourcePrefix, "statsBtn"));
+		this.backBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "backBtn_n");
+		this.infoBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "infoBtn_n");
+		this.gmgBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "gmgBtn_n");
+		this.gameCenterBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "gameCenterBtn");
+		this.facebookBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "facebookBtn");
+		this.twitterBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "twitterBtn");
+		this.statsBtnStyle.normal.background = (Texture2D)Resources.Load(mainMenu.resourcePrefix + "statsBtn");
 		mainMenu.instText.font = this.font_04;
 		if (mainMenu.scrollbarBack == null)
 		{
@@ -562,7 +557,7 @@ public class mainMenu : MonoBehaviour
 		mainMenu.leftAlignText.alignment = TextAnchor.MiddleCenter;
 		GUI.Label(new Rect((float)(29 * mainMenu.mul), (float)(146 * mainMenu.mul), (float)(100 * mainMenu.mul), (float)(20 * mainMenu.mul)), mainMenu.controlNames[(int)mainMenu.controlMode[0]], mainMenu.leftAlignText);
 		mainMenu.leftAlignText.alignment = TextAnchor.UpperLeft;
-		if (GUI.Button(new Rect((float)(18 * mainMenu.mul), (float)(175 * mainMenu.mul), (float)(124 * mainMenu.mul), (float)(45 * mainMenu.mul)), RuntimeServices.op_Addition((object)mainMenu.handMode[0], " Handed"), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(18 * mainMenu.mul), (float)(175 * mainMenu.mul), (float)(124 * mainMenu.mul), (float)(45 * mainMenu.mul)), mainMenu.handMode[0] + " Handed", mainMenu.buttonStyle))
 		{
 			if (mainMenu.handMode[0] == HAND_MODE.Right)
 			{
@@ -588,7 +583,7 @@ public class mainMenu : MonoBehaviour
 		mainMenu.leftAlignText.alignment = TextAnchor.MiddleCenter;
 		GUI.Label(new Rect((float)(154 * mainMenu.mul), (float)(146 * mainMenu.mul), (float)(100 * mainMenu.mul), (float)(20 * mainMenu.mul)), mainMenu.tableNames[mainMenu.selectedTable], mainMenu.leftAlignText);
 		mainMenu.leftAlignText.alignment = TextAnchor.UpperLeft;
-		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(33 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), RuntimeServices.op_Addition("Sound FX:  ", mainMenu.soundEnabled ? "ON" : "OFF"), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(33 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), "Sound FX:  " + (mainMenu.soundEnabled ? "ON" : "OFF"), mainMenu.buttonStyle))
 		{
 			if (mainMenu.soundEnabled)
 			{
@@ -600,7 +595,7 @@ public class mainMenu : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("soundEnabled", mainMenu.soundEnabled ? 1 : 0);
 		}
-		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(78 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), RuntimeServices.op_Addition("Music:  ", mainMenu.musicEnabled ? "ON" : "OFF"), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(78 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), "Music:  " + (mainMenu.musicEnabled ? "ON" : "OFF"), mainMenu.buttonStyle))
 		{
 			if (mainMenu.musicEnabled)
 			{
@@ -618,7 +613,7 @@ public class mainMenu : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("musicEnabled", mainMenu.musicEnabled ? 1 : 0);
 		}
-		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(123 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), RuntimeServices.op_Addition("Camera Mode:  ", mainMenu.cameraModeText[mainMenu.cameraMode]), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(123 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), "Camera Mode:  " + mainMenu.cameraModeText[mainMenu.cameraMode], mainMenu.buttonStyle))
 		{
 			if (mainMenu.cameraMode == 0)
 			{
@@ -630,7 +625,7 @@ public class mainMenu : MonoBehaviour
 			}
 			PlayerPrefs.SetInt("cameraMode", mainMenu.cameraMode);
 		}
-		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(168 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), RuntimeServices.op_Addition("Guide Mode:  ", (object)mainMenu.guideMode), mainMenu.buttonStyle))
+		if (GUI.Button(new Rect((float)(272 * mainMenu.mul), (float)(168 * mainMenu.mul), (float)(190 * mainMenu.mul), (float)(45 * mainMenu.mul)), "Guide Mode:  " + mainMenu.guideMode, mainMenu.buttonStyle))
 		{
 			if (mainMenu.guideMode == GUIDE_MODE.Standard)
 			{
@@ -667,7 +662,7 @@ public class mainMenu : MonoBehaviour
 			this.setPlayer2name = true;
 			this.keyboard = iPhoneKeyboard.Open(mainMenu.player2String, iPhoneKeyboardType.Default, false, false, false, false);
 		}
-		if (!RuntimeServices.EqualityOperator(this.keyboard, null) && this.keyboard.active)
+		if (this.keyboard != null && this.keyboard.active)
 		{
 			if (this.keyboard.text.Length > 10)
 			{
@@ -675,13 +670,13 @@ public class mainMenu : MonoBehaviour
 				this.i = 0;
 				while (this.i < 10)
 				{
-					text = RuntimeServices.op_Addition(text, (object)this.keyboard.text[this.i]);
+					text += this.keyboard.text[this.i];
 					this.i++;
 				}
 				this.keyboard.text = text;
 			}
 		}
-		if (!RuntimeServices.EqualityOperator(this.keyboard, null))
+		if (this.keyboard != null)
 		{
 			if (this.setPlayer1name)
 			{
@@ -731,7 +726,7 @@ public class mainMenu : MonoBehaviour
 		mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleRight;
 		GUI.Label(new Rect((float)(50 * mainMenu.mul), (float)0, (float)(mainMenu.SCREEN_WIDTH >> 1), (float)(175 * mainMenu.mul)), "Total Time Played :\n\nTotal Games Played :\n\nTotal Balls Pocketed :", mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleLeft;
-		GUI.Label(new Rect((float)((mainMenu.SCREEN_WIDTH >> 1) + 60 * mainMenu.mul), (float)0, (float)(mainMenu.SCREEN_WIDTH >> 1), (float)(175 * mainMenu.mul)), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((mainMenu.totalTimePlayed > 0) ? this.formatTime(mainMenu.totalTimePlayed) : "- -", "\n\n"), (object)mainMenu.totalGamesPlayed), "\n\n"), (object)mainMenu.totalBallsPocketed), mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)((mainMenu.SCREEN_WIDTH >> 1) + 60 * mainMenu.mul), (float)0, (float)(mainMenu.SCREEN_WIDTH >> 1), (float)(175 * mainMenu.mul)), ((mainMenu.totalTimePlayed > 0) ? this.formatTime(mainMenu.totalTimePlayed) : "- -") + "\n\n" + mainMenu.totalGamesPlayed + "\n\n" + mainMenu.totalBallsPocketed, mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
 		GUI.EndGroup();
 		if (GUI.Button(new Rect((float)(10 * mainMenu.mul), (float)(260 * mainMenu.mul), (float)(50 * mainMenu.mul), (float)(50 * mainMenu.mul)), string.Empty, this.backBtnStyle))
@@ -751,7 +746,7 @@ public class mainMenu : MonoBehaviour
 		GUI.color = color;
 		if (GUI.Button(new Rect((float)(mainMenu.SCREEN_WIDTH - 270 * mainMenu.mul), (float)(mainMenu.SCREEN_HEIGHT / 2 + 43 * mainMenu.mul), (float)(250 * mainMenu.mul), (float)(40 * mainMenu.mul)), string.Empty))
 		{
-			Application.OpenURL(RuntimeServices.op_Addition("http://www.", "weltaria.example/"));
+			Application.OpenURL("http://www." + "weltaria.example/");
 		}
 		Color color2 = GUI.color;
 		color2.a = 1f;
@@ -762,7 +757,7 @@ public class mainMenu : MonoBehaviour
 		}
 		if (GUI.Button(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - this.BUTTON_H), this.backBtnRect.y - (float)(3 * mainMenu.mul), (float)this.BUTTON_H, (float)this.BUTTON_H), string.Empty, this.facebookBtnStyle))
 		{
-			Application.OpenURL(RuntimeServices.op_Addition("http://www.", "facebook.com/weltaria"));
+			Application.OpenURL("http://www." + "facebook.com/weltaria");
 		}
 		if (GUI.Button(new Rect((float)(mainMenu.SCREEN_WIDTH / 2), this.backBtnRect.y - (float)(3 * mainMenu.mul), (float)this.BUTTON_H, (float)this.BUTTON_H), string.Empty, this.twitterBtnStyle))
 		{
@@ -914,7 +909,7 @@ public class mainMenu : MonoBehaviour
 		int hours = curTime / 3600;
 		int minutes = curTime / 60 % 60;
 		int seconds = curTime % 60;
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition((hours > 0) ? RuntimeServices.op_Addition((object)hours, "h ") : string.Empty, (minutes > 0) ? RuntimeServices.op_Addition((object)minutes, "m ") : string.Empty), (seconds > 0) ? RuntimeServices.op_Addition((object)seconds, "s") : string.Empty);
+		return ((hours > 0) ? hours + "h " : string.Empty) + ((minutes > 0) ? minutes + "m " : string.Empty) + ((seconds > 0) ? seconds + "s" : string.Empty);
 	}
 
 	public virtual void playButtonClickSound()
@@ -940,20 +935,20 @@ public class mainMenu : MonoBehaviour
 		mainMenu.instText.normal.textColor = Color.white;
 		mainMenu.instText.wordWrap = true;
 		mainMenu.instText.clipping = TextClipping.Overflow;
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "Pot as many balls as you can before the time runs out.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "When you finish a rack within the time limit, you will get a new rack with 15 more balls to pot. For each ball potted you will get bonus time of 10 seconds multiplied by your multiplier. Multiplier is a number which depends upon the back to back (continuously potted) balls you pot between 1 to 6. Suppose you potted 4 balls at a time then your multiplier will be increased by 3. Then there is infinite possibility of multiplier number and it directly affects to your final score.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "If you miss a shot then you will lose 0.2 from multiplier. And if your cue ball potted then you will loose 0.5 from multiplier.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "Every ball has its own score 250 and suppose your multiplier is 4 then you will get 1000 points. And if your multiplier is 1 then you will get 250 points. The main motto should be to achieve the highest number of multiplier, then you will get higher score with every pot.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "Potting the cue ball at any point of time will cause you 10 seconds loss from your whole time multiplied by the multiplier.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "In matrix mode you have 15 balls. Here each ball number is important. Every potted ball will multiply or divide the score. If your current potted ball number is greater then your previous one then your score will be the multiplied by the difference of these two ball.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "If you current ball is smaller then your previous potted ball then your score will be divided by the current ball number.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "On the top of the screen you have 15 slots for 15 ball, where you can monitor your action.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "And another exciting thing in this mode is, if you pot 1 to 15 continuously then your final score will be '1', which is the achievement of this mode.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "This is two player mode, where you can compete against your friend. Here you both have your own turn to pot the balls. According to the number of balls from 1 to 15 you will get the score. Higher ball number will give you higher score. If you pot a ball then your turn remains with you. If you missed a shot the turn automatically goes to your opponent.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "Here in this mode both player has 3 life. And if you pot the cue ball then you will lose 1 life. in the end the player with higher score wins. If you lost your 3 life then you will lose the game.\n\n");
-		this.instructionsTextString = RuntimeServices.op_Addition(this.instructionsTextString, "If you win a rack then you will gain 2 more life for the next.");
+		this.instructionsTextString += "Pot as many balls as you can before the time runs out.\n\n";
+		this.instructionsTextString += "When you finish a rack within the time limit, you will get a new rack with 15 more balls to pot. For each ball potted you will get bonus time of 10 seconds multiplied by your multiplier. Multiplier is a number which depends upon the back to back (continuously potted) balls you pot between 1 to 6. Suppose you potted 4 balls at a time then your multiplier will be increased by 3. Then there is infinite possibility of multiplier number and it directly affects to your final score.\n\n";
+		this.instructionsTextString += "If you miss a shot then you will lose 0.2 from multiplier. And if your cue ball potted then you will loose 0.5 from multiplier.\n\n";
+		this.instructionsTextString += "Every ball has its own score 250 and suppose your multiplier is 4 then you will get 1000 points. And if your multiplier is 1 then you will get 250 points. The main motto should be to achieve the highest number of multiplier, then you will get higher score with every pot.\n\n";
+		this.instructionsTextString += "Potting the cue ball at any point of time will cause you 10 seconds loss from your whole time multiplied by the multiplier.\n\n";
+		this.instructionsTextString += "\n\n";
+		this.instructionsTextString += "In matrix mode you have 15 balls. Here each ball number is important. Every potted ball will multiply or divide the score. If your current potted ball number is greater then your previous one then your score will be the multiplied by the difference of these two ball.\n\n";
+		this.instructionsTextString += "If you current ball is smaller then your previous potted ball then your score will be divided by the current ball number.\n\n";
+		this.instructionsTextString += "On the top of the screen you have 15 slots for 15 ball, where you can monitor your action.\n\n";
+		this.instructionsTextString += "And another exciting thing in this mode is, if you pot 1 to 15 continuously then your final score will be '1', which is the achievement of this mode.\n\n";
+		this.instructionsTextString += "\n\n";
+		this.instructionsTextString += "This is two player mode, where you can compete against your friend. Here you both have your own turn to pot the balls. According to the number of balls from 1 to 15 you will get the score. Higher ball number will give you higher score. If you pot a ball then your turn remains with you. If you missed a shot the turn automatically goes to your opponent.\n\n";
+		this.instructionsTextString += "Here in this mode both player has 3 life. And if you pot the cue ball then you will lose 1 life. in the end the player with higher score wins. If you lost your 3 life then you will lose the game.\n\n";
+		this.instructionsTextString += "If you win a rack then you will gain 2 more life for the next.";
 		mainMenu.achievementsArr[0] = "329794";
 		mainMenu.achievementsArr[1] = "329804";
 		mainMenu.achievementsArr[2] = "329814";
@@ -967,7 +962,7 @@ public class mainMenu : MonoBehaviour
 		mainMenu.achievementsArr[10] = "329924";
 		mainMenu.achievementsArr[11] = "329934";
 		mainMenu.achievementsArr[12] = "329944";
-		this.aboutTextString = RuntimeServices.op_Addition(this.aboutTextString, "Copyright © WeltaRia\n\nDeveloped by WeltaRia\nJordan Hale\nRiley Hale\n\n");
-		this.aboutTextString = RuntimeServices.op_Addition(this.aboutTextString, "Go to WeltaRia Website »");
+		this.aboutTextString += "Copyright © WeltaRia\n\nDeveloped by WeltaRia\nJordan Hale\nRiley Hale\n\n";
+		this.aboutTextString += "Go to WeltaRia Website »";
 	}
 }
