@@ -452,7 +452,7 @@ public class ballScript : MonoBehaviour
 
 	public virtual void FixedUpdate()
 	{
-		specLookAtPos = cameraObjTransform.position + ((new Vector3(0f, 58f, (float)0) - cameraObjTransform.position).normalized * (Vector3.Distance(new Vector3(0f, 58f, (float)0), cameraObjTransform.position) / 2));
+		specLookAtPos = cameraObjTransform.position + ((new Vector3(0f, 58f, 0f) - cameraObjTransform.position).normalized * (Vector3.Distance(new Vector3(0f, 58f, 0f), cameraObjTransform.position) / 2));
 		if (!(thisRigidbody.velocity.magnitude <= 4))
 		{
 			thisRigidbody.velocity = thisRigidbody.velocity * 0.993f;
@@ -475,14 +475,14 @@ public class ballScript : MonoBehaviour
 		{
 			checkFixedUpdateBallTouch = false;
 			firstBallTouched = true;
-			firstTargetBallToHit.rigidbody.velocity = lastTargetVector * (velocityOnHit * Mathf.Abs(1.05f - angleOnHit / (float)90));
+			firstTargetBallToHit.rigidbody.velocity = lastTargetVector * (velocityOnHit * Mathf.Abs(1.05f - angleOnHit / 90f));
 			if (!(angleOnHit <= 8))
-				thisRigidbody.velocity = cueBallReboundVector * (angleOnHit / (float)90 * velocityOnHit);
+				thisRigidbody.velocity = cueBallReboundVector * (angleOnHit / 90f * velocityOnHit);
 			else
-				thisRigidbody.velocity = cueBallReboundVector * (angleOnHit / (float)20 * velocityOnHit);
+				thisRigidbody.velocity = cueBallReboundVector * (angleOnHit / 20f * velocityOnHit);
 			collidedWithSide = true;
 			if (!audioComponent.isPlaying)
-				playSoundFX(ballHitSound[UnityEngine.Random.Range(0, 2)], Mathf.Clamp(thisRigidbody.velocity.magnitude / (float)55, 0.04f, 1f));
+				playSoundFX(ballHitSound[UnityEngine.Random.Range(0, 2)], Mathf.Clamp(thisRigidbody.velocity.magnitude / 55f, 0.04f, 1f));
 		}
 	}
 
@@ -504,24 +504,24 @@ public class ballScript : MonoBehaviour
 		{
 			if (mainMenu.gameMode != GAME_MODE.TIME_TRIAL)
 			{
-				Rect rect = new Rect(showBallNumBtnRect.x * (Screen.width / nativeWidth), showBallNumBtnRect.y * (Screen.height / nativeHeight), showBallNumBtnRect.width * (Screen.width / nativeWidth), showBallNumBtnRect.height * (Screen.height / nativeHeight));
-				if (rect.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))))
+				Rect ballNumbersBtnRect = new Rect(showBallNumBtnRect.x * (Screen.width / nativeWidth), showBallNumBtnRect.y * (Screen.height / nativeHeight), showBallNumBtnRect.width * (Screen.width / nativeWidth), showBallNumBtnRect.height * (Screen.height / nativeHeight));
+				if (ballNumbersBtnRect.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))))
 					showBallNumbers = true;
 			}
 			if (!ballInHand)
 			{
-				Rect rect2 = new Rect((float)(leftSideBtnsX * (Screen.width / nativeWidth)), (float)((mainMenu.SCREEN_HEIGHT - 150 * mul) * (Screen.height / nativeHeight)), (float)(50 * mul * (Screen.width / nativeWidth)), (float)(50 * mul * (Screen.height / nativeHeight)));
-				if (rect2.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))) && ballIsStanding)
+				Rect guideBtnRect = new Rect((float)(leftSideBtnsX * (Screen.width / nativeWidth)), (float)((mainMenu.SCREEN_HEIGHT - 150 * mul) * (Screen.height / nativeHeight)), (float)(50 * mul * (Screen.width / nativeWidth)), (float)(50 * mul * (Screen.height / nativeHeight)));
+				if (guideBtnRect.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))) && ballIsStanding)
 					guideShowHide(!guideVisible);
-				Rect rect3 = new Rect((float)(leftSideBtnsX * (Screen.width / nativeWidth)), (float)((mainMenu.SCREEN_HEIGHT - 100 * mul) * (Screen.height / nativeHeight)), (float)(50 * mul * (Screen.width / nativeWidth)), (float)(50 * mul * (Screen.height / nativeHeight)));
-				if (rect3.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))))
+				Rect topCameraBtnRect = new Rect((float)(leftSideBtnsX * (Screen.width / nativeWidth)), (float)((mainMenu.SCREEN_HEIGHT - 100 * mul) * (Screen.height / nativeHeight)), (float)(50 * mul * (Screen.width / nativeWidth)), (float)(50 * mul * (Screen.height / nativeHeight)));
+				if (topCameraBtnRect.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))))
 				{
 					topCamera = !topCamera;
 					cameraSwitchToTop(topCamera);
 				}
 			}
-			Rect rect4 = new Rect((float)(leftSideBtnsX * (Screen.width / nativeWidth)), (float)((mainMenu.SCREEN_HEIGHT - 50 * mul) * (Screen.height / nativeHeight)), (float)(50 * mul * (Screen.width / nativeWidth)), (float)(50 * mul * (Screen.height / nativeHeight)));
-			if (rect4.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))))
+			Rect pauseBtnRect = new Rect((float)(leftSideBtnsX * (Screen.width / nativeWidth)), (float)((mainMenu.SCREEN_HEIGHT - 50 * mul) * (Screen.height / nativeHeight)), (float)(50 * mul * (Screen.width / nativeWidth)), (float)(50 * mul * (Screen.height / nativeHeight)));
+			if (pauseBtnRect.Contains(new Vector2(Input.mousePosition.x, Mathf.Abs(Input.mousePosition.y - (float)(mainMenu.SCREEN_HEIGHT * (Screen.height / nativeHeight))))))
 				pauseGameFunction();
 		}
 		else if (Input.GetMouseButtonUp(0))
@@ -815,11 +815,11 @@ public class ballScript : MonoBehaviour
 		if (!ballInHand)
 		{
 			cueRotation = Quaternion.Euler(cueY, cueX, 0f);
-			cuePosition = cueRotation * new Vector3(0f, (float)0, -(MIN_STRIKE_POWER + (MAX_STRIKE_POWER - MIN_STRIKE_POWER) * (strikePowerVal / 2f))) + thisTransform.position;
+			cuePosition = cueRotation * new Vector3(0f, 0f, -(MIN_STRIKE_POWER + (MAX_STRIKE_POWER - MIN_STRIKE_POWER) * (strikePowerVal / 2f))) + thisTransform.position;
 			cueObjectTransform.rotation = cueRotation;
 			cueObjectTransform.position = cuePosition;
 			Quaternion rotation = cueParentObjTransform.rotation;
-			rotation.eulerAngles = new Vector3(0f, cueX, (float)0);
+			rotation.eulerAngles = new Vector3(0f, cueX, 0f);
 			cueParentObjTransform.rotation = rotation;
 			if (!topCamera)
 			{
@@ -855,8 +855,8 @@ public class ballScript : MonoBehaviour
 			for (i = 0; i < 15; i++)
 				if (ballsArray[i].activeSelf)
 				{
-					Vector3 vector = cameraObj.camera.WorldToScreenPoint(ballsArray[i].transform.position);
-					GUI.Label(new Rect(vector.x - (float)(15 * mul * (Screen.width / nativeWidth)), (float)Screen.height - (vector.y + (float)(27 * mul * (Screen.height / nativeHeight))), (float)(30 * mul * (Screen.width / nativeWidth)), (float)(30 * mul * (Screen.height / nativeHeight))), ballsArray[i].name, mainMenu.middleAlignTextStyleSmall);
+					Vector3 ballScreenPos = cameraObj.camera.WorldToScreenPoint(ballsArray[i].transform.position);
+					GUI.Label(new Rect(ballScreenPos.x - (float)(15 * mul * (Screen.width / nativeWidth)), (float)Screen.height - (ballScreenPos.y + (float)(27 * mul * (Screen.height / nativeHeight))), (float)(30 * mul * (Screen.width / nativeWidth)), (float)(30 * mul * (Screen.height / nativeHeight))), ballsArray[i].name, mainMenu.middleAlignTextStyleSmall);
 				}
 		}
 		GUI.matrix = guiMatrix;
@@ -929,11 +929,11 @@ public class ballScript : MonoBehaviour
 						cueParentObjTransform.LookAt(ballsArray[0].transform);
 						cueX = cueParentObjTransform.rotation.eulerAngles.y;
 						cueRotation = Quaternion.Euler(cueY, cueX, 0f);
-						cuePosition = cueRotation * new Vector3(0f, (float)0, -(MIN_STRIKE_POWER + (MAX_STRIKE_POWER - MIN_STRIKE_POWER) * (strikePowerVal / 2f))) + thisTransform.position;
+						cuePosition = cueRotation * new Vector3(0f, 0f, -(MIN_STRIKE_POWER + (MAX_STRIKE_POWER - MIN_STRIKE_POWER) * (strikePowerVal / 2f))) + thisTransform.position;
 						cueObjectTransform.rotation = cueRotation;
 						cueObjectTransform.position = cuePosition;
 						Quaternion rotation = cueParentObjTransform.rotation;
-						rotation.eulerAngles = new Vector3(0f, cueX, (float)0);
+						rotation.eulerAngles = new Vector3(0f, cueX, 0f);
 						cueParentObjTransform.rotation = rotation;
 						camRotation = Quaternion.Euler(cameraY, cueObjectTransform.rotation.eulerAngles.y, 0f);
 					}
@@ -965,7 +965,7 @@ public class ballScript : MonoBehaviour
 			hitTheBall(strikePowerVal);
 		GUI.DrawTexture(powerMeter1Rect, powerSliderBG);
 		GUI.BeginGroup(new Rect(powerMeter1Rect.x, powerMeter1Rect.y, powerMeter1Rect.width, 20f + (powerMeter1Rect.height - 40f) * strikePowerVal));
-		GUI.Label(new Rect(0f, (float)0, powerMeter1Rect.width, powerMeter1Rect.height), string.Empty, powerSliderFillStyle);
+		GUI.Label(new Rect(0f, 0f, powerMeter1Rect.width, powerMeter1Rect.height), string.Empty, powerSliderFillStyle);
 		GUI.EndGroup();
 		sliderThumbY = powerMeter1Rect.y + (float)(5 * mul) + (powerMeter1Rect.height - (float)(35 * mul)) * strikePowerVal;
 		GUI.DrawTexture(new Rect(powerMeter1Rect.x + (float)(8 * mul), sliderThumbY, (float)(21 * mul), (float)(23 * mul)), powerSliderThumbTex);
@@ -1006,10 +1006,10 @@ public class ballScript : MonoBehaviour
 	{
 		GUI.DrawTexture(powerMeter3Rect, powerSliderBG);
 		GUI.BeginGroup(new Rect(powerMeter3Rect.x, powerMeter3Rect.y, powerMeter3Rect.width, 20f + (powerMeter3Rect.height - 40f) * strikePowerVal));
-		GUI.Label(new Rect(0f, (float)0, powerMeter3Rect.width, powerMeter3Rect.height), string.Empty, powerSliderFillStyle);
+		GUI.Label(new Rect(0f, 0f, powerMeter3Rect.width, powerMeter3Rect.height), string.Empty, powerSliderFillStyle);
 		GUI.EndGroup();
 		sliderThumbY = powerMeter3Rect.y + (powerMeter3Rect.height - (float)(30 * mul2)) * powerMeter3SliderVal;
-		GUI.DrawTexture(new Rect(powerMeter3Rect.x - (float)(6 * mul2), sliderThumbY, (float)(49 * mul2), (float)(49 * mul2)), (Texture)strikeBtnStyle.normal.background);
+		GUI.DrawTexture(new Rect(powerMeter3Rect.x - (float)(6 * mul2), sliderThumbY, (float)(49 * mul2), (float)(49 * mul2)), strikeBtnStyle.normal.background);
 	}
 
 	public virtual void powerMeterUpdate3()
@@ -1082,7 +1082,7 @@ public class ballScript : MonoBehaviour
 			powerMeter4Done = true;
 			if (!(strikePowerVal <= 0) && !(powerMeter4SliderVal >= strikePowerVal / 3f))
 			{
-				strikePowerVal /= 1f + Mathf.Clamp(Time.timeSinceLevelLoad - powerMeter4ShotStartTime, (float)0, 1f) / 1f;
+				strikePowerVal /= 1f + Mathf.Clamp(Time.timeSinceLevelLoad - powerMeter4ShotStartTime, 0f, 1f) / 1f;
 				hitTheBall(strikePowerVal);
 			}
 			powerMeter4ShotStartTime = 0;
@@ -1093,15 +1093,15 @@ public class ballScript : MonoBehaviour
 		if (settingPowerNow)
 		{
 			if (!topCamera)
-				powerMeter4SliderVal = Mathf.Clamp((powerMeter4TapStartPos.y - Input.mousePosition.y) / (float)(70 * mul), (float)0, 1f);
+				powerMeter4SliderVal = Mathf.Clamp((powerMeter4TapStartPos.y - Input.mousePosition.y) / (float)(70 * mul), 0f, 1f);
 			else if (mouseClickArea == MOUSE_CLICK_AREA.TOP)
-				powerMeter4SliderVal = Mathf.Clamp((Input.mousePosition.y - powerMeter4TapStartPos.y) / (float)(70 * mul), (float)0, 1f);
+				powerMeter4SliderVal = Mathf.Clamp((Input.mousePosition.y - powerMeter4TapStartPos.y) / (float)(70 * mul), 0f, 1f);
 			else if (mouseClickArea == MOUSE_CLICK_AREA.BOTTOM)
-				powerMeter4SliderVal = Mathf.Clamp((powerMeter4TapStartPos.y - Input.mousePosition.y) / (float)(70 * mul), (float)0, 1f);
+				powerMeter4SliderVal = Mathf.Clamp((powerMeter4TapStartPos.y - Input.mousePosition.y) / (float)(70 * mul), 0f, 1f);
 			else if (mouseClickArea == MOUSE_CLICK_AREA.RIGHT)
-				powerMeter4SliderVal = Mathf.Clamp((Input.mousePosition.x - powerMeter4TapStartPos.x) / (float)(70 * mul), (float)0, 1f);
+				powerMeter4SliderVal = Mathf.Clamp((Input.mousePosition.x - powerMeter4TapStartPos.x) / (float)(70 * mul), 0f, 1f);
 			else if (mouseClickArea == MOUSE_CLICK_AREA.LEFT)
-				powerMeter4SliderVal = Mathf.Clamp((powerMeter4TapStartPos.x - Input.mousePosition.x) / (float)(70 * mul), (float)0, 1f);
+				powerMeter4SliderVal = Mathf.Clamp((powerMeter4TapStartPos.x - Input.mousePosition.x) / (float)(70 * mul), 0f, 1f);
 			if (!(powerMeter4SliderVal <= strikePowerVal))
 				strikePowerVal = powerMeter4SliderVal;
 			if (!(powerMeter4SliderVal >= strikePowerVal) && powerMeter4ShotStartTime == 0)
@@ -1109,7 +1109,7 @@ public class ballScript : MonoBehaviour
 			if (!(strikePowerVal <= 0) && powerMeter4SliderVal == 0)
 			{
 				settingPowerNow = false;
-				strikePowerVal /= 1f + Mathf.Clamp(Time.timeSinceLevelLoad - powerMeter4ShotStartTime, (float)0, 1f) / 1f;
+				strikePowerVal /= 1f + Mathf.Clamp(Time.timeSinceLevelLoad - powerMeter4ShotStartTime, 0f, 1f) / 1f;
 				hitTheBall(strikePowerVal);
 				powerMeter4ShotStartTime = 0;
 				powerMeter4SliderVal = 0;
@@ -1249,10 +1249,10 @@ public class ballScript : MonoBehaviour
 		if (val)
 		{
 			Camera.main.orthographic = true;
-			Camera.main.transform.position = new Vector3((float)3, (float)40, (float)0);
+			Camera.main.transform.position = new Vector3(3f, 40f, 0f);
 			Camera.main.transform.rotation = Quaternion.identity;
 			Quaternion rotation = Camera.main.transform.rotation;
-			rotation.eulerAngles = new Vector3((float)90, (float)90, (float)0);
+			rotation.eulerAngles = new Vector3(90f, 90f, 0f);
 			Camera.main.transform.rotation = rotation;
 		}
 		else
@@ -1373,9 +1373,9 @@ public class ballScript : MonoBehaviour
 		}
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 60 * mul), (float)(7 * mul), (float)(150 * mul), (float)(20 * mul)), "Time ", mainMenu.leftAlignText);
 		if (timeLeft < 10)
-			mainMenu.leftAlignBigText.normal.textColor = new Color((float)1, 0.1f, (float)0, (float)1);
+			mainMenu.leftAlignBigText.normal.textColor = new Color(1f, 0.1f, 0f, 1f);
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 60 * mul), (float)(22 * mul), (float)(150 * mul), (float)(20 * mul)), timeText, mainMenu.leftAlignBigText);
-		mainMenu.leftAlignBigText.normal.textColor = new Color((float)1, (float)1, (float)1, (float)1);
+		mainMenu.leftAlignBigText.normal.textColor = new Color(1f, 1f, 1f, 1f);
 	}
 
 	public virtual void twoPlayerGui()
@@ -1402,7 +1402,7 @@ public class ballScript : MonoBehaviour
 		color.a = 1f;
 		GUI.color = color;
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 50 * mul), (float)(17 * mul), (float)(100 * mul), (float)(20 * mul)), player1wins + " [" + twoPlayerDrawCount + "] " + player2wins, mainMenu.middleAlignTextStyle);
-		cueBallTwoPlayerPos += (cueBallTwoPlayerPosNext - cueBallTwoPlayerPos) / (float)14;
+		cueBallTwoPlayerPos += (cueBallTwoPlayerPosNext - cueBallTwoPlayerPos) / 14f;
 		GUI.DrawTexture(new Rect(cueBallTwoPlayerPos, (float)(25 * mul), (float)(18 * mul), (float)(18 * mul)), cueBallTwoPlayerTex);
 		if (showTwoPlayerFinishGui)
 		{
@@ -1415,9 +1415,9 @@ public class ballScript : MonoBehaviour
 	{
 		if (pauseMenuGoing)
 		{
-			pausedTextYpos += (-60f - pausedTextYpos) / (float)15;
-			pauseMenuBtnAnimPos += ((float)mainMenu.SCREEN_HEIGHT + (float)60 - pauseMenuBtnAnimPos) / 12f;
-			if (!(pauseMenuBtnAnimPos <= (float)mainMenu.SCREEN_HEIGHT + (float)50))
+			pausedTextYpos += (-60f - pausedTextYpos) / 15f;
+			pauseMenuBtnAnimPos += ((float)mainMenu.SCREEN_HEIGHT + 60f - pauseMenuBtnAnimPos) / 12f;
+			if (!(pauseMenuBtnAnimPos <= (float)mainMenu.SCREEN_HEIGHT + 50f))
 			{
 				pauseUnpauseGame();
 				pauseMenuGoing = false;
@@ -1425,8 +1425,8 @@ public class ballScript : MonoBehaviour
 		}
 		else
 		{
-			pausedTextYpos += (20f - pausedTextYpos) / (float)15;
-			pauseMenuBtnAnimPos += (80f - pauseMenuBtnAnimPos) / (float)8;
+			pausedTextYpos += (20f - pausedTextYpos) / 15f;
+			pauseMenuBtnAnimPos += (80f - pauseMenuBtnAnimPos) / 8f;
 		}
 		mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleCenter;
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 100 * mul), pausedTextYpos * (float)mul, (float)(200 * mul), (float)(40 * mul)), "Game Paused", mainMenu.leftAlignBigText);
@@ -1440,9 +1440,9 @@ public class ballScript : MonoBehaviour
 			int buttonOffset = 0;
 			if (mainMenu.gameMode == GAME_MODE.TWO_PLAYER_15_BALL)
 				buttonOffset = 50;
-			if (GUI.Button(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 125 * mul), (float)((pauseMenuBtnAnimPos + (float)100 - (float)buttonOffset) * mul), (float)(250 * mul), (float)(50 * mul)), "Settings", mainMenu.buttonStyle))
+			if (GUI.Button(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 125 * mul), (float)((pauseMenuBtnAnimPos + 100f - (float)buttonOffset) * mul), (float)(250 * mul), (float)(50 * mul)), "Settings", mainMenu.buttonStyle))
 				showSettingsGui = true;
-			if (GUI.Button(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 125 * mul), (float)((pauseMenuBtnAnimPos + (float)150 - (float)buttonOffset) * mul), (float)(250 * mul), (float)(50 * mul)), "Quit to Main Menu", mainMenu.buttonStyle))
+			if (GUI.Button(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 125 * mul), (float)((pauseMenuBtnAnimPos + 150f - (float)buttonOffset) * mul), (float)(250 * mul), (float)(50 * mul)), "Quit to Main Menu", mainMenu.buttonStyle))
 				showQuitMessage = true;
 		}
 	}
@@ -1450,20 +1450,20 @@ public class ballScript : MonoBehaviour
 	public virtual void settingsGui()
 	{
 		mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleCenter;
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 100 * mul), (float)0, (float)(200 * mul), (float)(30 * mul)), "Settings", mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 100 * mul), 0f, (float)(200 * mul), (float)(30 * mul)), "Settings", mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
-		GUI.BeginGroup(new Rect((float)0, (float)((mainMenu.SCREEN_HEIGHT - 200 * mul >> 1) - 30 * mul), (float)mainMenu.SCREEN_WIDTH, (float)(230 * mul)));
+		GUI.BeginGroup(new Rect(0f, (float)((mainMenu.SCREEN_HEIGHT - 200 * mul >> 1) - 30 * mul), (float)mainMenu.SCREEN_WIDTH, (float)(230 * mul)));
 		int controlIndex;
 		Color color = GUI.color;
 		color.a = 0.5f;
 		GUI.color = color;
-		GUI.DrawTexture(new Rect((float)0, (float)(2 * mul), (float)mainMenu.SCREEN_WIDTH, (float)(226 * mul)), mainMenu.blackFill);
+		GUI.DrawTexture(new Rect(0f, (float)(2 * mul), (float)mainMenu.SCREEN_WIDTH, (float)(226 * mul)), mainMenu.blackFill);
 		color = GUI.color;
 		color.a = 1f;
 		GUI.color = color;
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)mainMenu.SCREEN_WIDTH, (float)(2 * mul)), mainMenu.scrollbarBack);
-		GUI.DrawTexture(new Rect((float)0, (float)(228 * mul), (float)mainMenu.SCREEN_WIDTH, (float)(2 * mul)), mainMenu.scrollbarBack);
-		GUI.BeginGroup(new Rect((float)(mainMenu.SCREEN_WIDTH - 480 * mul >> 1), (float)0, (float)(480 * mul), (float)mainMenu.SCREEN_HEIGHT));
+		GUI.DrawTexture(new Rect(0f, 0f, (float)mainMenu.SCREEN_WIDTH, (float)(2 * mul)), mainMenu.scrollbarBack);
+		GUI.DrawTexture(new Rect(0f, (float)(228 * mul), (float)mainMenu.SCREEN_WIDTH, (float)(2 * mul)), mainMenu.scrollbarBack);
+		GUI.BeginGroup(new Rect((float)(mainMenu.SCREEN_WIDTH - 480 * mul >> 1), 0f, (float)(480 * mul), (float)mainMenu.SCREEN_HEIGHT));
 		GUI.Label(new Rect((float)(26 * mul), (float)(15 * mul), (float)(100 * mul), (float)(20 * mul)), "Select Control:", mainMenu.leftAlignText);
 		if (GUI.Button(new Rect((float)(25 * mul), (float)(40 * mul), (float)(110 * mul), (float)(130 * mul)), string.Empty, mainMenu.tableSelectBtnStyle))
 		{
@@ -1521,7 +1521,7 @@ public class ballScript : MonoBehaviour
 		Color color = GUI.color;
 		color.a = 0.7f;
 		GUI.color = color;
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)mainMenu.SCREEN_WIDTH, (float)mainMenu.SCREEN_HEIGHT), mainMenu.blackFill);
+		GUI.DrawTexture(new Rect(0f, 0f, (float)mainMenu.SCREEN_WIDTH, (float)mainMenu.SCREEN_HEIGHT), mainMenu.blackFill);
 		color = GUI.color;
 		color.a = 1f;
 		GUI.color = color;
@@ -1601,7 +1601,7 @@ public class ballScript : MonoBehaviour
 		else
 		{
 			showAlert = false;
-			pauseMenuBtnAnimPos = (float)mainMenu.SCREEN_HEIGHT + (float)60;
+			pauseMenuBtnAnimPos = (float)mainMenu.SCREEN_HEIGHT + 60f;
 			pausedTextYpos = -60f;
 			pauseUnpauseGame();
 		}
@@ -1670,7 +1670,7 @@ public class ballScript : MonoBehaviour
 			if (mainMenu.soundEnabled && !railHitAudioComponent.isPlaying && !(Vector3.Angle(thisRigidbody.velocity, collision.contacts[0].normal) >= 80))
 			{
 				railHitAudioTransform.position = thisTransform.position;
-				railHitAudioComponent.volume = Mathf.Clamp(thisRigidbody.velocity.magnitude / (float)45, 0.06f, 1f);
+				railHitAudioComponent.volume = Mathf.Clamp(thisRigidbody.velocity.magnitude / 45f, 0.06f, 1f);
 				railHitAudioComponent.PlayOneShot(railHitSound);
 			}
 		}
@@ -1679,7 +1679,7 @@ public class ballScript : MonoBehaviour
 			if (!firstBallTouched && !ballInHand && !checkFixedUpdateBallTouch && collidedWithSide && !ballIsStanding)
 				firstBallTouched = true;
 			if (!(thisRigidbody.velocity.magnitude <= 0.05f) && !audioComponent.isPlaying)
-				playSoundFX(ballHitSound[UnityEngine.Random.Range(0, 2)], Mathf.Clamp(thisRigidbody.velocity.magnitude / (float)50, 0.06f, 1f));
+				playSoundFX(ballHitSound[UnityEngine.Random.Range(0, 2)], Mathf.Clamp(thisRigidbody.velocity.magnitude / 50f, 0.06f, 1f));
 		}
 	}
 
@@ -1855,7 +1855,7 @@ public class ballScript : MonoBehaviour
 		pottedBalls = 0;
 		replaceAllBalls();
 		showTwoPlayerFinishGui = true;
-		yield return new WaitForSeconds((float)10);
+		yield return new WaitForSeconds(10f);
 		showTwoPlayerFinishGui = false;
 	}
 
@@ -1869,9 +1869,5 @@ public class ballScript : MonoBehaviour
 	{
 		ballsArray = null;
 		tableTexture = null;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -10,10 +10,9 @@ public class eachHolesForce : MonoBehaviour
             if (!(collision.rigidbody.velocity.magnitude >= 80))
             {
                 collision.rigidbody.velocity = Vector3.zero;
-                float newVelocityY = collision.rigidbody.velocity.y - 12;
-                Vector3 newCarVelocity = collision.rigidbody.velocity;
-                newCarVelocity.y = newVelocityY;
-                collision.rigidbody.velocity = newCarVelocity;
+                Vector3 newVelocity = collision.rigidbody.velocity;
+                newVelocity.y -= 12;
+                collision.rigidbody.velocity = newVelocity;
             }
         }
     }

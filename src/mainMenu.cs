@@ -416,7 +416,7 @@ public class mainMenu : MonoBehaviour
 		Color color = GUI.color;
 		color.a = this.bgAlpha;
 		GUI.color = color;
-		GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - this.backgroundImage.width >> 1), (float)0, (float)this.backgroundImage.width, (float)mainMenu.SCREEN_HEIGHT), this.backgroundImage);
+		GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - this.backgroundImage.width >> 1), 0f, (float)this.backgroundImage.width, (float)mainMenu.SCREEN_HEIGHT), this.backgroundImage);
 		Color color2 = GUI.color;
 		color2.a = 1f;
 		GUI.color = color2;
@@ -528,19 +528,19 @@ public class mainMenu : MonoBehaviour
 	public virtual void settingsGui()
 	{
 		mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleCenter;
-		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 100 * mainMenu.mul), (float)0, (float)(200 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Settings", mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH / 2 - 100 * mainMenu.mul), 0f, (float)(200 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Settings", mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
-		GUI.BeginGroup(new Rect((float)0, (float)((mainMenu.SCREEN_HEIGHT - 200 * mainMenu.mul >> 1) - 30 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(230 * mainMenu.mul)));
+		GUI.BeginGroup(new Rect(0f, (float)((mainMenu.SCREEN_HEIGHT - 200 * mainMenu.mul >> 1) - 30 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(230 * mainMenu.mul)));
 		Color color = GUI.color;
 		color.a = 0.5f;
 		GUI.color = color;
-		GUI.DrawTexture(new Rect((float)0, (float)(2 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(226 * mainMenu.mul)), mainMenu.blackFill);
+		GUI.DrawTexture(new Rect(0f, (float)(2 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(226 * mainMenu.mul)), mainMenu.blackFill);
 		Color color2 = GUI.color;
 		color2.a = 1f;
 		GUI.color = color2;
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
-		GUI.DrawTexture(new Rect((float)0, (float)(228 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
-		GUI.BeginGroup(new Rect((float)(mainMenu.SCREEN_WIDTH - 480 * mainMenu.mul >> 1), (float)0, (float)(480 * mainMenu.mul), (float)mainMenu.SCREEN_HEIGHT));
+		GUI.DrawTexture(new Rect(0f, 0f, (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
+		GUI.DrawTexture(new Rect(0f, (float)(228 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
+		GUI.BeginGroup(new Rect((float)(mainMenu.SCREEN_WIDTH - 480 * mainMenu.mul >> 1), 0f, (float)(480 * mainMenu.mul), (float)mainMenu.SCREEN_HEIGHT));
 		GUI.Label(new Rect((float)(26 * mainMenu.mul), (float)(15 * mainMenu.mul), (float)(100 * mainMenu.mul), (float)(20 * mainMenu.mul)), "Select Control:", mainMenu.leftAlignText);
 		if (GUI.Button(new Rect((float)(25 * mainMenu.mul), (float)(40 * mainMenu.mul), (float)(110 * mainMenu.mul), (float)(130 * mainMenu.mul)), string.Empty, mainMenu.tableSelectBtnStyle))
 		{
@@ -713,20 +713,20 @@ public class mainMenu : MonoBehaviour
 
 	public virtual void statsGui()
 	{
-		GUI.BeginGroup(new Rect((float)0, (float)(mainMenu.SCREEN_HEIGHT - 180 * mainMenu.mul >> 1), (float)mainMenu.SCREEN_WIDTH, (float)(180 * mainMenu.mul)));
+		GUI.BeginGroup(new Rect(0f, (float)(mainMenu.SCREEN_HEIGHT - 180 * mainMenu.mul >> 1), (float)mainMenu.SCREEN_WIDTH, (float)(180 * mainMenu.mul)));
 		Color color = GUI.color;
 		color.a = 0.5f;
 		GUI.color = color;
-		GUI.DrawTexture(new Rect((float)0, (float)(2 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(176 * mainMenu.mul)), mainMenu.blackFill);
+		GUI.DrawTexture(new Rect(0f, (float)(2 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(176 * mainMenu.mul)), mainMenu.blackFill);
 		Color color2 = GUI.color;
 		color2.a = 1f;
 		GUI.color = color2;
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
-		GUI.DrawTexture(new Rect((float)0, (float)(178 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
+		GUI.DrawTexture(new Rect(0f, 0f, (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
+		GUI.DrawTexture(new Rect(0f, (float)(178 * mainMenu.mul), (float)mainMenu.SCREEN_WIDTH, (float)(2 * mainMenu.mul)), mainMenu.scrollbarBack);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleRight;
-		GUI.Label(new Rect((float)(50 * mainMenu.mul), (float)0, (float)(mainMenu.SCREEN_WIDTH >> 1), (float)(175 * mainMenu.mul)), "Total Time Played :\n\nTotal Games Played :\n\nTotal Balls Pocketed :", mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)(50 * mainMenu.mul), 0f, (float)(mainMenu.SCREEN_WIDTH >> 1), (float)(175 * mainMenu.mul)), "Total Time Played :\n\nTotal Games Played :\n\nTotal Balls Pocketed :", mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.MiddleLeft;
-		GUI.Label(new Rect((float)((mainMenu.SCREEN_WIDTH >> 1) + 60 * mainMenu.mul), (float)0, (float)(mainMenu.SCREEN_WIDTH >> 1), (float)(175 * mainMenu.mul)), ((mainMenu.totalTimePlayed > 0) ? this.formatTime(mainMenu.totalTimePlayed) : "- -") + "\n\n" + mainMenu.totalGamesPlayed + "\n\n" + mainMenu.totalBallsPocketed, mainMenu.leftAlignBigText);
+		GUI.Label(new Rect((float)((mainMenu.SCREEN_WIDTH >> 1) + 60 * mainMenu.mul), 0f, (float)(mainMenu.SCREEN_WIDTH >> 1), (float)(175 * mainMenu.mul)), ((mainMenu.totalTimePlayed > 0) ? this.formatTime(mainMenu.totalTimePlayed) : "- -") + "\n\n" + mainMenu.totalGamesPlayed + "\n\n" + mainMenu.totalBallsPocketed, mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.alignment = TextAnchor.UpperLeft;
 		GUI.EndGroup();
 		if (GUI.Button(new Rect((float)(10 * mainMenu.mul), (float)(260 * mainMenu.mul), (float)(50 * mainMenu.mul), (float)(50 * mainMenu.mul)), string.Empty, this.backBtnStyle))
@@ -785,11 +785,11 @@ public class mainMenu : MonoBehaviour
 		GUI.Label(new Rect((float)(mainMenu.SCREEN_WIDTH - 460 * mainMenu.mul >> 1), (float)(10 * mainMenu.mul), (float)(460 * mainMenu.mul), (float)(300 * mainMenu.mul)), string.Empty, mainMenu.windowStyle);
 		GUI.BeginGroup(new Rect((float)(mainMenu.SCREEN_WIDTH - 400 * mainMenu.mul >> 1), (float)(40 * mainMenu.mul), this.instScrollArea.x, this.instScrollArea.y));
 		mainMenu.leftAlignBigText.normal.textColor = new Color(1f, 0.54f, 0f, 1f);
-		GUI.Label(new Rect((float)0, 0f - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(20 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Time Trial", mainMenu.leftAlignBigText);
-		GUI.Label(new Rect((float)0, (float)(375 * mainMenu.mul) - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(20 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Matrix Mode", mainMenu.leftAlignBigText);
-		GUI.Label(new Rect((float)0, (float)(645 * mainMenu.mul) - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(20 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Pass And Play Mode", mainMenu.leftAlignBigText);
+		GUI.Label(new Rect(0f, 0f - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(20 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Time Trial", mainMenu.leftAlignBigText);
+		GUI.Label(new Rect(0f, (float)(375 * mainMenu.mul) - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(20 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Matrix Mode", mainMenu.leftAlignBigText);
+		GUI.Label(new Rect(0f, (float)(645 * mainMenu.mul) - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(20 * mainMenu.mul), (float)(30 * mainMenu.mul)), "Pass And Play Mode", mainMenu.leftAlignBigText);
 		mainMenu.leftAlignBigText.normal.textColor = new Color(1f, 1f, 1f, 1f);
-		GUI.Label(new Rect((float)0, (float)(12 * mainMenu.mul) - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(10 * mainMenu.mul), (float)this.instructionsTextHeight), this.instructionsTextString, mainMenu.instText);
+		GUI.Label(new Rect(0f, (float)(12 * mainMenu.mul) - this.instructionsScrollVec.y, this.instScrollArea.x - (float)(10 * mainMenu.mul), (float)this.instructionsTextHeight), this.instructionsTextString, mainMenu.instText);
 		GUI.EndGroup();
 		GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 400 * mainMenu.mul >> 1) + this.instScrollArea.x - (float)(10 * mainMenu.mul), (float)(40 * mainMenu.mul), (float)(10 * mainMenu.mul), this.instScrollArea.y), mainMenu.scrollbarBack);
 		if (!(this.instructionsScrollVec.y >= -1f))
@@ -804,7 +804,7 @@ public class mainMenu : MonoBehaviour
 		{
 			GUI.DrawTexture(new Rect((float)(mainMenu.SCREEN_WIDTH - 400 * mainMenu.mul >> 1) + this.instScrollArea.x - (float)(9 * mainMenu.mul), (float)(41 * mainMenu.mul) + (this.instScrollArea.y - (float)(72 * mainMenu.mul)) / (((float)this.instructionsTextHeight - this.instScrollArea.y) / this.instructionsScrollVec.y), (float)(8 * mainMenu.mul), (float)(70 * mainMenu.mul)), mainMenu.scrollbarFront);
 		}
-		if (GUI.Button(new Rect((float)0, (float)(270 * mainMenu.mul), (float)(50 * mainMenu.mul), (float)(50 * mainMenu.mul)), string.Empty, this.backBtnStyle))
+		if (GUI.Button(new Rect(0f, (float)(270 * mainMenu.mul), (float)(50 * mainMenu.mul), (float)(50 * mainMenu.mul)), string.Empty, this.backBtnStyle))
 		{
 			mainMenu.curScreen = CUR_SCREEN.MAIN_MENU;
 			this.nextGameNamePos = this.gameNameInPos;

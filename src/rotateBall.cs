@@ -8,10 +8,7 @@ public class rotateBall : MonoBehaviour
 	private Transform specObjTransform;
 	private Rigidbody thisRigidbody;
 	private Transform thisTransform;
-		public rotateBall()
-		{
-		}
-	
+
 	public virtual void Start()
 	{
 		innerMeshTransform = GameObject.Find(this.gameObject.name + "/ball" + this.gameObject.name).transform;
@@ -43,20 +40,12 @@ public class rotateBall : MonoBehaviour
 		{
 			innerMeshTransform.Rotate(thisRigidbody.velocity.z * 1.6f, 0, -thisRigidbody.velocity.x * 1.6f, Space.World);
 		}
-		float shadowOffsetX = 0;
-		Vector3 shadowPosX = default(Vector3);
-		float shadowOffsetZ = 0;
-		Vector3 shadowPosZ = default(Vector3);
 		if (!(thisRigidbody.velocity.magnitude <= 0))
 		{
-			shadowOffsetX = thisTransform.position.x / 45;
-			shadowPosX = shadowObjTransform.localPosition;
-			shadowPosX.x = shadowOffsetX;
-			shadowObjTransform.localPosition = shadowPosX;
-			shadowOffsetZ = thisTransform.position.z / 90;
-			shadowPosZ = shadowObjTransform.localPosition;
-			shadowPosZ.z = shadowOffsetZ;
-			shadowObjTransform.localPosition = shadowPosZ;
+			Vector3 shadowPos = shadowObjTransform.localPosition;
+			shadowPos.x = thisTransform.position.x / 45;
+			shadowPos.z = thisTransform.position.z / 90;
+			shadowObjTransform.localPosition = shadowPos;
 		}
 		specObjTransform.up = ballScript.specLookAtPos - thisTransform.position;
 	}

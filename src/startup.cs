@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class startup : MonoBehaviour
 {
-	public startup()
-	{
-	}
-	
 	public virtual void Awake()
 	{
 		mainMenu.SCREEN_WIDTH = 1080;
